@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class VortexCollider : MonoBehaviour
+{
+	/// <summary>
+	/// This only logs the collision and has no effect on the game.
+	/// </summary>
+	private void OnParticleCollision(GameObject gameObject)
+	{
+		Debug.Log("粒子碰撞");
+	}
+
+	private void Update()
+	{
+	}
+}
