@@ -1,4 +1,3 @@
-using Pathfinding;
 using UnityEngine;
 /// <summary>
 /// Singleton forwarding to the BuildView at "game/BuildView". OnSetUp must run before any other

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Pathfinding;
 /// <summary>
 /// Replaces placeholder models with prefabs chosen by level. The last used index is kept in
 /// BuildModel so repeat calls do nothing.

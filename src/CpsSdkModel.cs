@@ -12,7 +12,8 @@ public class CpsSdkModel
     // ａｐｐｋｅｙ
     string appKey = "YOUR_APP_KEY";
     // 请求地址
-    string url = "https://analytics.example/";
+    // GAME_CPS_URL, when set, points the events at another server (the stand-in in stubs/GameServer).
+    string url = System.Environment.GetEnvironmentVariable("GAME_CPS_URL") ?? "https://analytics.example/";
 
     private static CpsSdkModel _instance = new CpsSdkModel();
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using TheYtLab;
 
 public class GameUiView : MonoBehaviour {
 

@@ -14,7 +14,8 @@ public class NetModel
     bool isNet;
     WebApplication webApplication;
     public static string streamAssetsPath;
-    string serverurl = "https://api.game-server.example/";//服务端URL
+    // GAME_SERVER_URL, when set, points the game at another server (the stand-in in stubs/GameServer).
+    string serverurl = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "https://api.game-server.example/";//服务端URL
 
     string cpsurl = "https://cps.game-server.example/";//"CPS服务器URL
 

@@ -2,7 +2,6 @@ using System;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using Util;
 
 /// <summary>
 /// Result popup for a finished level. onShow expects args[0] to be a bool win flag, and an

@@ -1,10 +1,8 @@
 using System;
-using Assets.Scripts.Utils;
 using DG.Tweening;
 using UnityEngine;
 
 using UnityEngine.UI;
-using Util;
 using Random = UnityEngine.Random;
 
 /// <summary>
@@ -104,7 +102,7 @@ public class WinEndLessResult : BasePop
         WinTaskModel.Instance.saveAdTime();
         CpsSdkControl.Instance.EventRequest(CpsKey.cps_8002,"1");
 
-        Vector2 sourcePos = Util.Util.NodeConvertToScreenPos(award_coin_icon.transform);
+        Vector2 sourcePos = Util.NodeConvertToScreenPos(award_coin_icon.transform);
         MoneyController.Instance.MoneyFlyByCount(10, Vector2.zero, 0, () =>
         {
             PopupController.Instance.hideWindowByName("WinEndLessResult");
@@ -118,7 +116,7 @@ public class WinEndLessResult : BasePop
 
     public void OnCloseBtnClick() {
         awardTime = 1;
-        Vector2 sourcePos = Util.Util.NodeConvertToScreenPos(award_coin_icon.transform);
+        Vector2 sourcePos = Util.NodeConvertToScreenPos(award_coin_icon.transform);
         MoneyController.Instance.MoneyFlyByCount(10, Vector2.zero,0, () =>
         {
             PopupController.Instance.hideWindowByName("WinEndLessResult");
@@ -180,7 +178,7 @@ public class WinEndLessResult : BasePop
             WinTaskModel.Instance.saveAdTime();
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_8002, "1");
 
-            Vector2 sourcePos = Util.Util.NodeConvertToScreenPos(award_coin_icon.transform);
+            Vector2 sourcePos = Util.NodeConvertToScreenPos(award_coin_icon.transform);
             MoneyController.Instance.MoneyFlyByCount(10, Vector2.zero, 0, () =>
             {
                 PopupController.Instance.hideWindowByName("WinEndLessResult");
