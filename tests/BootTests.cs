@@ -7,7 +7,7 @@ public class BootTests
     [Fact]
     public void BootsToTheMainScreenWithTheServersData()
     {
-        Game.Boot();
+        Game.Home();
         Assert.Equal("防守日 " + GameData.Instance.PlayerData.Level, Game.Text("game/LevelView/lv_name_lab"));
         Assert.NotNull(Game.Text("game/MoneyView/main_money_lab"));
         Assert.StartsWith("Lv:", Game.Text("game/MainUpView/up_box_list0/lv_lab"));

@@ -68,6 +68,27 @@ public static class Game
         return cur.gameObject;
     }
 
+    /// <summary>
+    /// Back to the main screen with no popup open, as the pause window's home button leaves it:
+    /// each test starts from there.
+    /// </summary>
+    public static void Home()
+    {
+        Boot();
+        for (int i = 0; i < 20; i++)
+        {
+            var open = Find("game/PopupView/parent")?.GetComponentsInChildren<BasePop>().FirstOrDefault();
+            if (open == null) break;
+            PopupController.Instance.hideWindowByName(open.name.Replace("(Clone)", ""));
+        }
+        Time.timeScale = 1;
+        EndlessModel.Instance.Is_begin = false;
+        GameData.Instance.LocalData.IsToMain = true;
+        GameModel.Instance.Game_status = GameStatus.end;
+        GameUiController.Instance.BackHome();
+        Engine.Run(0.5f);
+    }
+
     public static string Text(string path) => Find(path)?.GetComponent<Text>().text;
 
     public static void Call(string path, string method, string arg = null) => Example.Call(path, method, arg);
