@@ -179,7 +179,15 @@ public class MainUpView : MonoBehaviour
     /// </summary>
     private void UpClick(int up_coin, int click_type, Action action)
     {
-        action.Invoke();
+        if (click_type == 0)
+        {
+            MoneyController.Instance.ChangeCoin(-up_coin);
+            action.Invoke();
+        }
+        else if (click_type == 1)
+        {
+            AdControl.Instance.playRewardedVideoAd(0, (is_play, adtype) => action.Invoke());
+        }
     }
 
     /// <summary>
