@@ -1,7 +1,9 @@
 // Stand-in for the game's server: the HTTP side. It listens on http://127.0.0.1:{port}/, reads
 // the parameters of each request (query string, urlencoded form or JSON body), matches the path
 // without regard to case, and answers with JSON that holds "code" (1 = ok) and what the game parses.
+// The analytics events it takes are kept, as posted (JSON text), in Events.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -28,6 +30,7 @@ namespace GameServer
         readonly string token = Guid.NewGuid().ToString("N");
 
         public int Port { get; }
+        public readonly ConcurrentQueue<string> Events = new ConcurrentQueue<string>();
 
         Server(int port)
         {
@@ -288,6 +291,7 @@ namespace GameServer
             {
                 if (q.Json.ValueKind != JsonValueKind.Object) return Missing("JSON body");
                 Console.WriteLine("event " + Field(q.Json, "event_key") + " " + Field(q.Json, "params"));
+                Events.Enqueue(q.Json.GetRawText());
                 return PlayerRecord.Ok();
             };
             r["OpenApi/log"] = q =>

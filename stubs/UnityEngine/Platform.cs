@@ -6,7 +6,8 @@
 //   persistent data path.
 // - Application.platform reports WindowsEditor (what the authors ran) unless $UNITY_PLATFORM is
 //   "Android".
-// - AndroidJavaObject calls are logged, nothing more.
+// - AndroidJavaObject calls are logged (and kept in AndroidJavaObject.Log, "Class.method(args)"),
+//   nothing more; a static field of an object type gives an object named "Class.field".
 // - Debug.Log writes to standard error, so standard output stays the example's.
 using System;
 using System.Collections.Generic;
@@ -106,11 +107,21 @@ namespace UnityEngine
 
     public class AndroidJavaObject : IDisposable
     {
+        public static readonly List<string> Log = new List<string>();
         readonly string name;
         public AndroidJavaObject(string className, params object[] args) { name = className; }
-        public void Call(string method, params object[] args) => Debug.Log($"android: {name}.{method}({string.Join(", ", args)})");
+        public void Call(string method, params object[] args)
+        {
+            string call = $"{name}.{method}({string.Join(", ", args)})";
+            Log.Add(call);
+            Debug.Log("android: " + call);
+        }
         public T Call<T>(string method, params object[] args) { Call(method, args); return default; }
-        public T GetStatic<T>(string field) { Debug.Log($"android: {name}.{field}"); return default; }
+        public T GetStatic<T>(string field)
+        {
+            Debug.Log($"android: {name}.{field}");
+            return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(name + "." + field) : default;
+        }
         public void CallStatic(string method, params object[] args) => Call(method, args);
         public void Dispose() { }
     }
