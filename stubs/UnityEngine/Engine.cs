@@ -201,8 +201,9 @@ namespace UnityEngine
                 }
         }
 
-        /// <summary>Entries an array of made-up objects gets: enough for the indexes the code reads.</summary>
-        static int ArrayLength(Type element) => 10;
+        /// <summary>Entries an array of made-up objects gets: enough for the indexes the code reads
+        /// (WinBossItem.iconArr: two sprites for each of seven bosses).</summary>
+        static int ArrayLength(Type element) => 14;
 
         static Object Made(Component owner, string name, Type t, int depth)
         {
