@@ -1,7 +1,8 @@
 // The example: does Unity's part for the game on the engine stand-in. It holds the scenes' root
 // scripts, runs the [RuntimeInitializeOnLoadMethod] methods, then frames at 30 a second, and reads
 // commands from standard input (one a line; see README.md):
-//   call PATH METHOD [ARG]   call a public method of a behaviour on the object at PATH (a button's click)
+//   call PATH METHOD [ARG]   call a public method of a behaviour on the object at PATH (a button's click);
+//                            PATH#N is the N-th child of the object at PATH (one of a row of like-named items)
 //   draw X,Y X,Y ...         draw a stroke through screen points, one point a frame
 //   wait SECONDS             let the game run
 //   show                     print the active objects with their texts
@@ -40,10 +41,11 @@ public static class Example
         Engine.RunInitializers(typeof(GameMain).Assembly);
     }
 
-    /// <summary>Calls METHOD on the first behaviour of the object at PATH that has it.</summary>
+    /// <summary>Calls METHOD on the first behaviour of the object at PATH (PATH#N: its N-th child) that has it.</summary>
     public static object Call(string path, string method, string arg = null)
     {
-        GameObject go = GameObject.Find(path);
+        int hash = path.LastIndexOf('#');
+        GameObject go = hash < 0 ? GameObject.Find(path) : GameObject.Find(path.Substring(0, hash)).transform.GetChild(int.Parse(path.Substring(hash + 1))).gameObject;
         foreach (var b in go.GetComponents<MonoBehaviour>())
         {
             MethodInfo m = b.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
