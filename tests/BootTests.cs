@@ -7,10 +7,11 @@ public class BootTests
     [Fact]
     public void BootsToTheMainScreenWithTheServersData()
     {
-        Game.Home();
-        Assert.Equal("防守日 " + GameData.Instance.PlayerData.Level, Game.Text("game/LevelView/lv_name_lab"));
-        Assert.NotNull(Game.Text("game/MoneyView/main_money_lab"));
-        Assert.StartsWith("Lv:", Game.Text("game/MainUpView/up_box_list0/lv_lab"));
+        Game.Boot();
+        Assert.Contains("game/LevelView/lv_name_lab: 防守日 1", Game.BootScreen);
+        Assert.Contains("game/MoneyView/main_money_lab: 1000", Game.BootScreen);
+        Assert.Contains("game/MainUpView/up_box_list0/lv_lab: Lv:1", Game.BootScreen);
+        Assert.Contains("game/MainUpView/up_box_list2/money_lab: 50币", Game.BootScreen);
         Assert.True(NetModel.Instance.IsNet);
         Assert.Equal(600, GameData.Instance.LevelData.Count);
         Assert.NotEmpty(WinSignModel.Instance.winSignData.Data);

@@ -19,6 +19,8 @@ public static class Game
 {
     public static GameServer.Server Server;
     public static string PrefsFile;
+    /// <summary>What the example's `show` printed once the game had booted.</summary>
+    public static List<string> BootScreen;
     static bool booted;
 
     public static int FreePort()
@@ -43,6 +45,7 @@ public static class Game
         Example.Start();
         RunUntil(() => GameData.Instance.PlayerData != null && Find("game/LevelView/lv_name_lab") != null, 10);
         Engine.Run(0.5f);
+        BootScreen = Example.Show();
     }
 
     /// <summary>Runs frames until the condition holds, failing after the given seconds of game time.</summary>
