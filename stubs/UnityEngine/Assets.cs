@@ -2,7 +2,8 @@
 // members that src/ calls. Rule carried here: Resources.Load("WinPop/WinLevel") gives a prefab (an
 // object outside the scene) that carries the game's component of the path's last name, when there
 // is one; a text asset is read from the Resources folder beside the build; sprites, audio and video
-// are blank placeholders.
+// are blank placeholders. A load without a type gives what the folder holds, as Unity gives the
+// asset found: a clip under Audio/, a prefab elsewhere.
 using System;
 using System.IO;
 using System.Linq;
@@ -24,7 +25,7 @@ namespace UnityEngine
         static readonly string root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-        public static Object Load(string path) => Load(path, typeof(GameObject));
+        public static Object Load(string path) => Load(path, path.StartsWith("Audio/") ? typeof(AudioClip) : typeof(GameObject));
 
         public static Object Load(string path, Type type)
         {
