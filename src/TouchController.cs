@@ -147,6 +147,7 @@ public class TouchController {
 	}
 
 	public void showOrHideWall(bool isShow){
+		touch_view.showOrHideWall(isShow);
 	}
 
 

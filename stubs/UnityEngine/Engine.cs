@@ -166,7 +166,8 @@ namespace UnityEngine
             c.go = go;
             go.components.Add(c);
             if (wire && !IsEngineType(type)) Wire(c, 0);
-            if (!IsEngineType(type) && (Method(type, "OnTriggerEnter") != null || Method(type, "OnCollisionEnter") != null)) go.GetComponent(typeof(Collider));
+            bool trigger = Method(type, "OnTriggerEnter") != null, collision = Method(type, "OnCollisionEnter") != null;
+            if (!IsEngineType(type) && (trigger || collision) && !go.components.OfType<Collider>().Any()) ((Collider)go.GetComponent(typeof(Collider))).isTrigger = !collision;
             if (c is MonoBehaviour b && go.activeInHierarchy) Wake(b);
             return c;
         }

@@ -5,7 +5,8 @@
 // - Physics.Raycast against the plane layer meets the ground y = 0.
 // - Colliders overlap as spheres of their object's scale (radius half the largest lossy scale) and
 //   call OnTriggerEnter (either is a trigger) or OnCollisionEnter on both objects, once per meeting.
-//   A behaviour that declares either message sits on an object with a collider, as its prefab would.
+//   A behaviour that declares either message sits on an object with a collider, as its prefab would:
+//   a trigger when it declares OnTriggerEnter alone.
 // - NavMeshAgent.SetDestination walks the object straight to the point at the agent's speed.
 using System.Collections.Generic;
 using System.Linq;
