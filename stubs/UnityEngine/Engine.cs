@@ -135,9 +135,10 @@ namespace UnityEngine
 
         internal static void ActiveChanged(GameObject go, bool active)
         {
-            foreach (var t in go.transform.Self(false).ToList())
+            foreach (var t in go.transform.Self(!active).ToList())
             {
                 if (active) foreach (var p in t.go.components.OfType<ParticleSystem>()) p.Play();
+                else foreach (var a in t.go.components.OfType<AI.NavMeshAgent>()) a.Forget();
                 foreach (var b in t.go.components.OfType<MonoBehaviour>().ToList())
                 {
                     if (active && t.go.activeInHierarchy) Wake(b);

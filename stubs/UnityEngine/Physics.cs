@@ -105,6 +105,7 @@ namespace UnityEngine.AI
         public Vector3 destination => destination_ ?? transform.position;
 
         public bool SetDestination(Vector3 target) { destination_ = target; return true; }
+        internal void Forget() => destination_ = null;
 
         internal void Walk()
         {
