@@ -63,6 +63,7 @@ public class BaseSoldiers : MonoBehaviour
         is_Self = is_self;
         is_active = false;
         Attack_type = string.Empty;
+        target = null;
         is_add_force = false;
 
 
