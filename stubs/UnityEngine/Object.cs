@@ -6,7 +6,8 @@
 //   transform.Find(path) make the object (with its parents) when there is none; children read by
 //   index on a made-up object (GetChild(i), childCount) are made up too, at least one.
 // - GetComponent<T>() adds the component when the object lacks it: always for an engine type, and
-//   for a type of the game's own only while the object carries none of the game's own behaviours.
+//   for a type of the game's own only while the object carries none of the game's own behaviours;
+//   GetComponentInChildren<T>() on a made-up object with no children does the same.
 // - A behaviour's public or [SerializeField] fields of engine-object types that are null when it is
 //   added get what the scene would have wired: a child named after the field (carrying the
 //   component, for a component type; a NavMeshAgent, Rigidbody, Collider or Animator sits on the
@@ -254,7 +255,11 @@ namespace UnityEngine
             foreach (var c in children.ToList())
                 foreach (var d in c.Self(includeInactive)) yield return d;
         }
-        public new T GetComponentInChildren<T>() => Self(false).SelectMany(t => t.go.components).OfType<T>().FirstOrDefault();
+        public new T GetComponentInChildren<T>()
+        {
+            T found = Self(false).SelectMany(t => t.go.components).OfType<T>().FirstOrDefault();
+            return found != null || !go.madeUp || children.Count > 0 ? found : go.GetComponent<T>();
+        }
         public new T[] GetComponentsInChildren<T>(bool includeInactive = false) => Self(includeInactive).SelectMany(t => t.go.components).OfType<T>().ToArray();
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }

@@ -7,7 +7,8 @@
 //   call OnTriggerEnter (either is a trigger) or OnCollisionEnter on both objects, once per meeting.
 //   A behaviour that declares either message sits on an object with a collider, as its prefab would:
 //   a trigger when it declares OnTriggerEnter alone.
-// - NavMeshAgent.SetDestination walks the object straight to the point at the agent's speed.
+// - NavMeshAgent.SetDestination walks the object straight to the point at the agent's speed; an
+//   agent whose object goes inactive forgets its destination, as in Unity.
 using System.Collections.Generic;
 using System.Linq;
 
