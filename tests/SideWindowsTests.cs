@@ -18,7 +18,7 @@ public class SideWindowsTests : IDisposable
 
     public void Dispose() => Player.Level = level;
 
-    static void Main(string method) => Game.Call("game/GameUiView", method);
+    static void MainScreen(string method) => Game.Call("game/GameUiView", method);
 
     static void Click(string win, string method) => Game.Call(Pop + win + "(Clone)", method);
 
@@ -80,7 +80,7 @@ public class SideWindowsTests : IDisposable
         Player.Level = 25;
         GameData.Instance.LevelData[3].Star = 2;
         GameData.Instance.LevelData[25].Star = 3;
-        Main("OpenWinLevel");
+        MainScreen("OpenWinLevel");
         LevelItem[] rows = Win<WinLevel>("WinLevel").content.GetComponentsInChildren<LevelItem>();
         Assert.Equal(25, rows.Length);
         Assert.Equal("防守日20\n<color=#FF0000>BOSS</color>", rows[19].name_lab.text);
@@ -94,7 +94,7 @@ public class SideWindowsTests : IDisposable
 
         Game.Home();
         Player.Level = 5;
-        Main("OpenWinLevel");
+        MainScreen("OpenWinLevel");
         Assert.Equal(5, Win<WinLevel>("WinLevel").content.GetComponentsInChildren<LevelItem>().Length);
         Game.Home();
     }
@@ -106,13 +106,13 @@ public class SideWindowsTests : IDisposable
         GameData.Instance.LocalData.Is_support = false;
         Player.Level = 10;
         Player.Soldies_advace_lv = 1;
-        Main("OpenWinSupport");
+        MainScreen("OpenWinSupport");
         Click("WinSupportView", "OnUseBtnClick");
         Assert.True(NoPopup());
         Assert.True(GameData.Instance.LocalData.Is_support);
         Assert.Equal(4, BuildModel.Instance.SoldierIndex);
 
-        Main("StartClick");
+        MainScreen("StartClick");
         Game.RunUntil(() => GameModel.Instance.Game_status == 3, 6);
         Game.Draw(Enumerable.Range(0, 15).Select(i => (200f + i * 25, 300f)).ToArray());
         Assert.Contains(Example.Show(), l => l.StartsWith("game/RoleView/BowmanBox/BowmanItem4 "));
@@ -126,7 +126,7 @@ public class SideWindowsTests : IDisposable
     public void TeachVideosShowSixTitledClipsAndCloseBack()
     {
         Game.Home();
-        Main("OpenWinGuide");
+        MainScreen("OpenWinGuide");
         var items = Win<WinTeachView>("WinTeachView").content.GetComponentsInChildren<WinTeachItem>();
         Assert.Equal(WinTeachModel.Instance.TitleArray, items.Select(i => i.title.text));
         Assert.All(items, i => Assert.NotNull(i.videoPlayer.clip));
@@ -134,7 +134,7 @@ public class SideWindowsTests : IDisposable
         Assert.True(NoPopup());
 
         Player.Level = 10;
-        Main("StartClick");
+        MainScreen("StartClick");
         Game.RunUntil(() => GameModel.Instance.Game_status == 3, 6);
         Game.Call("game/GameView", "PauseClick");
         Engine.Run(0.5f);
@@ -154,7 +154,7 @@ public class SideWindowsTests : IDisposable
         AudioModel.Instance.SoundState = true;
         var music = GameObject.Find("Main Camera").GetComponent<AudioSource>();
         var sound = GameObject.Find("AudioView").transform.GetChild(0).GetComponent<AudioSource>();
-        Main("OpenSetWindow");
+        MainScreen("OpenSetWindow");
         var set = Win<WinPause>("WinPause");
         Assert.True(set.closeBtn.activeSelf && !set.mainBtn.activeSelf);
         Assert.True(music.isPlaying);
@@ -170,7 +170,7 @@ public class SideWindowsTests : IDisposable
         Click("WinPause", "CloseWin");
         Assert.Null(sound.clip);
 
-        Main("OpenSetWindow");
+        MainScreen("OpenSetWindow");
         Click("WinPause", "OnMusicBtnClick");
         Click("WinPause", "OnSoundBtnClick");
         Assert.Equal(("开启", "开启"), (set.musicText.text, set.soundText.text));
@@ -210,7 +210,7 @@ public class SideWindowsTests : IDisposable
         var gm = Win<WinGameMaster>("WinGameMaster");
         void Btn(string name)
         {
-            Main("OpenGameMaster");
+            MainScreen("OpenGameMaster");
             Click("WinGameMaster", name);
             Assert.False(gm.gameObject.activeSelf);
         }
@@ -241,7 +241,7 @@ public class SideWindowsTests : IDisposable
         Assert.Equal((7, 2), (LevelModel.Instance.Level, GameModel.Instance.Game_status));
         Game.Home();
         Player.Level = 21;
-        Main("EndlessClick");
+        MainScreen("EndlessClick");
         Game.RunUntil(() => EndlessModel.Instance.Is_begin, 6);
         gm.input2.text = "30";
         Btn("Btn8");
