@@ -57,7 +57,6 @@ public class BossTests
         Game.RunUntil(() => (int)Server("api/getUserInfo")["use_boss_id"] == 5002, 2);
         view.OnCloseBtnClick();
 
-        int level = GameData.Instance.PlayerData.Level;
         GameData.Instance.PlayerData.Level = 5;
         Game.Call("game/GameUiView", "StartClick");
         Game.RunUntil(() => GameModel.Instance.Game_status == 3, 10);
@@ -65,7 +64,6 @@ public class BossTests
         Assert.Equal(new[] { "all", "ultraman" }, RoleModel.Instance.Self_role_list.Keys.OrderBy(k => k));
         Assert.True(RoleModel.Instance.Self_role_list["ultraman"].Count > 0);
         GameData.Instance.PlayerData.Use_boss_id = 4000;
-        GameData.Instance.PlayerData.Level = level; // as the level label shows it
         Game.Home();
     }
 

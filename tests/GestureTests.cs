@@ -7,22 +7,16 @@ using Xunit;
 /// <summary>Strokes drawn in a level (past the tutorial) through TouchView place soldiers and cast skills.</summary>
 public class GestureTests : IDisposable
 {
-    readonly int level, boss;
+    readonly int boss;
 
     public GestureTests()
     {
         Game.Boot();
-        level = GameData.Instance.PlayerData.Level;
         boss = GameData.Instance.PlayerData.Use_boss_id;
     }
 
-    /// <summary>Puts back the player's level (and its label) and boss in use, which the tests set.</summary>
-    public void Dispose()
-    {
-        GameData.Instance.PlayerData.Level = level;
-        GameData.Instance.PlayerData.Use_boss_id = boss;
-        LevelModel.Instance.UpdateLevelUi();
-    }
+    /// <summary>Puts back the boss in use, which the arc test sets.</summary>
+    public void Dispose() => GameData.Instance.PlayerData.Use_boss_id = boss;
 
     static readonly (float, float)[] Horizontal = { (175, 667), (275, 667), (375, 667), (475, 667), (575, 667) };
 

@@ -7,16 +7,10 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Offline earnings, the level list, support, teaching videos, settings and the game-master panel.</summary>
-public class SideWindowsTests : IDisposable
+public class SideWindowsTests
 {
     const string Pop = "game/PopupView/parent/";
-    readonly int level;
     static PlayerData Player => GameData.Instance.PlayerData;
-
-    /// <summary>The player's level as found, given back after each test (the main screen shows it).</summary>
-    public SideWindowsTests() { Game.Boot(); level = Player.Level; }
-
-    public void Dispose() => Player.Level = level;
 
     static void MainScreen(string method) => Game.Call("game/GameUiView", method);
 

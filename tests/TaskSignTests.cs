@@ -34,7 +34,6 @@ public class TaskSignTests
     public void ATaskNotDoneSendsThePlayerToPlayAndOnceDoneIsClaimedForCoins()
     {
         Game.Home();
-        int level = GameData.Instance.PlayerData.Level;
         GameData.Instance.PlayerData.Level = 5;
         foreach (var t in WinTaskModel.Instance.winTaskData.Data.Where(t => t.Status == 1)) t.Status = 0;
         var task = WinTaskModel.Instance.getTaskDataByTag("level1");
@@ -65,7 +64,6 @@ public class TaskSignTests
         Assert.Equal("2", ServerEntry("api/getDayTaskList", null, "id", task.Id.ToString())["status"].ToString());
         Game.Call(View, "OnCloseBtnClick");
         Assert.False(Shown("game/GameUiView/taskRed"));
-        GameData.Instance.PlayerData.Level = level;
     }
 
     [Fact]
