@@ -1,5 +1,6 @@
 // Stand-in for Unity's value types (UnityEngine.Vector2, Vector3, Quaternion, Color, Rect, Ray,
-// Mathf, Random): plain math, with the members that src/ calls.
+// Mathf, Random): plain math, with the members that src/ calls. Random draws from a fixed seed, so a
+// run of the game repeats.
 using System;
 
 namespace UnityEngine
@@ -130,7 +131,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random rnd = new System.Random();
+        static readonly System.Random rnd = new System.Random(1);
         /// <summary>Float range includes max; int range excludes it, as in Unity.</summary>
         public static float Range(float min, float max) => min + (float)rnd.NextDouble() * (max - min);
         public static int Range(int min, int max) => max <= min ? min : rnd.Next(min, max);
