@@ -23,6 +23,9 @@ public class SideWindowsTests
     /// <summary>Away for the given seconds, then CheckOffline as the next start runs it: the window, or null.</summary>
     static WinOfflineView Away(long seconds)
     {
+        // The server clock ticks on a timer thread: start right after a tick, so it holds still here.
+        long tick = TimeController.Instance.Server_time;
+        while (TimeController.Instance.Server_time == tick) System.Threading.Thread.Sleep(1);
         PlayerPrefs.SetString("offline", (TimeController.Instance.Server_time - seconds).ToString());
         TimeController.Instance.CheckOffline();
         Engine.Run(0.3f);
