@@ -1,13 +1,11 @@
-// Stand-in for the DragonBones Unity runtime: an armature component whose animation records what it
-// was asked to play; nothing is drawn.
+// Stand-in for the DragonBones Unity runtime: an armature component whose animation plays nothing.
 using UnityEngine;
 
 namespace DragonBones
 {
     public class Animation
     {
-        public string lastAnimationName { get; private set; }
-        public void Play(string animationName, int playTimes = -1) { lastAnimationName = animationName; }
+        public void Play(string animationName, int playTimes = -1) { }
     }
 
     public class UnityArmatureComponent : Behaviour

@@ -11,9 +11,8 @@ using System.Linq;
 namespace UnityEngine
 {
     public class Texture : Object { }
-    public class Texture2D : Texture { }
-    public class Sprite : Object { public Texture2D texture = new Texture2D(); }
-    public class Material : Object { public Texture mainTexture; public Color color = Color.white; }
+    public class Sprite : Object { }
+    public class Material : Object { }
     public class AudioClip : Object { }
     public class TextAsset : Object
     {

@@ -13,24 +13,15 @@ namespace UnityEngine
         public static Camera main => GameObject.Find("Main Camera").GetComponent<Camera>();
         public int pixelWidth => Screen.width;
         public int pixelHeight => Screen.height;
-        public float orthographicSize = 5;
         public Ray ScreenPointToRay(Vector3 p)
         {
             Vector3 c = transform.position;
             var origin = new Vector3(c.x + (p.x - Screen.width / 2f) / PixelsPerUnit, Height, c.z + (p.y - Screen.height / 2f) / PixelsPerUnit);
             return new Ray(origin, Vector3.down);
         }
-        public Vector3 WorldToScreenPoint(Vector3 w)
-        {
-            Vector3 c = transform.position;
-            return new Vector3((w.x - c.x) * PixelsPerUnit + Screen.width / 2f, (w.z - c.z) * PixelsPerUnit + Screen.height / 2f, Height - w.y);
-        }
     }
 
-    public class Canvas : Behaviour
-    {
-        public Camera worldCamera;
-    }
+    public class Canvas : Behaviour { }
 
     public class Animator : Behaviour
     {
@@ -39,8 +30,6 @@ namespace UnityEngine
         public void Play(string name) { state = name; }
         public void Play(string name, int layer) { state = name; }
         public void Play(string name, int layer, float time) { state = name; }
-        public void SetTrigger(string name) { state = name; }
-        public void SetBool(string name, bool value) { }
     }
 
     public enum ParticleSystemStopAction { None, Disable, Destroy, Callback }
@@ -85,7 +74,6 @@ namespace UnityEngine
         public bool enabled = true;
         public Material material = new Material();
         public Material[] materials = { new Material() };
-        public Material sharedMaterial { get => material; set => material = value; }
     }
 
     public class LineRenderer : Renderer
@@ -108,12 +96,11 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, mute, playOnAwake;
+        public bool loop, playOnAwake;
         public float volume = 1;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
     }
 }

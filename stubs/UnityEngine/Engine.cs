@@ -54,7 +54,7 @@ namespace UnityEngine
         /// <summary>Loads a scene at once, as the player does when the game starts.</summary>
         public static void LoadScene(string name) { pendingScene = name; EndOfFrame(); }
 
-        public class PendingInvoke { public MonoBehaviour target; public string method; public float at, rate; }
+        public class PendingInvoke { public MonoBehaviour target; public string method; public float at; }
 
         internal static IEnumerable<GameObject> Scene() => objects.Where(o => o.Alive && !o.isAsset).ToList();
         static IEnumerable<MonoBehaviour> Live() => Scene().Where(o => o.activeInHierarchy)
@@ -62,7 +62,6 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.frameCount++;
@@ -72,7 +71,7 @@ namespace UnityEngine
             foreach (var i in invokes.Where(i => i.at <= Time.time).ToList())
             {
                 if (!i.target) { invokes.Remove(i); continue; }
-                if (i.rate > 0) i.at += i.rate; else invokes.Remove(i);
+                invokes.Remove(i);
                 Call(i.target, i.method, null);
             }
             Tick?.Invoke();
@@ -102,7 +101,7 @@ namespace UnityEngine
             {
                 string name = pendingScene;
                 pendingScene = null;
-                foreach (var o in Scene().Where(o => o.transform.parent == null && !o.keepOnLoad).ToList()) DestroyNow(o);
+                foreach (var o in Scene().Where(o => o.transform.parent == null).ToList()) DestroyNow(o);
                 SceneManager.active = new Scene { name = name };
                 if (scenes.TryGetValue(name, out var build)) build();
                 if (pendingLoad != null) { pendingLoad.done = true; pendingLoad = null; }
@@ -412,7 +411,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale = 1;

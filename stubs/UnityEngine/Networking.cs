@@ -32,7 +32,7 @@ namespace UnityEngine.Networking
         public override bool isDone { get { task.Wait(TimeSpan.FromSeconds(11)); return task.IsCompleted; } }
     }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly string url, method;
@@ -82,7 +82,5 @@ namespace UnityEngine.Networking
                 error = e.Message;
             }
         }
-
-        public void Dispose() { }
     }
 }

@@ -48,11 +48,6 @@ namespace UnityEngine
             Engine.DestroyLater(obj, t);
         }
         public static void DestroyImmediate(Object obj) { if (!(obj is null)) Engine.DestroyNow(obj); }
-        public static void DontDestroyOnLoad(Object obj)
-        {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.keepOnLoad = true;
-        }
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -62,13 +57,12 @@ namespace UnityEngine
             tr.position = position; tr.rotation = rotation;
             return t;
         }
-        public static T FindObjectOfType<T>() where T : Object => Engine.Scene().SelectMany(g => g.components).OfType<T>().FirstOrDefault(c => c);
     }
 
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelf_ = true, keepOnLoad, isAsset, madeUp, toggled;
+        internal bool activeSelf_ = true, isAsset, madeUp, toggled;
         public string tag = "Untagged";
         public int layer;
         public Transform transform { get; }
@@ -99,7 +93,6 @@ namespace UnityEngine
         }
 
         public static GameObject Find(string path) => Engine.FindOrMake(null, path);
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type) => Engine.Add(this, type, true);
@@ -119,9 +112,9 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
 
-        public void SendMessage(string method, object value = null)
+        internal void SendMessage(string method)
         {
-            foreach (var b in components.OfType<MonoBehaviour>().ToList()) Engine.Call(b, method, value);
+            foreach (var b in components.OfType<MonoBehaviour>().ToList()) Engine.Call(b, method, null);
         }
         internal override bool Alive => !destroyed;
     }
@@ -139,8 +132,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
-        public bool CompareTag(string t) => go.tag == t;
-        public void SendMessage(string method, object value = null) => go.SendMessage(method, value);
     }
 
     public class Behaviour : Component
@@ -171,12 +162,8 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (var c in coroutines.ToList()) c.Stop(); }
 
         /// <summary>Invokes run on game time, as long as the behaviour is alive.</summary>
-        public void Invoke(string method, float time) => Engine.invokes.Add(new Engine.PendingInvoke { target = this, method = method, at = Time.time + time, rate = -1 });
-        public void InvokeRepeating(string method, float time, float rate) => Engine.invokes.Add(new Engine.PendingInvoke { target = this, method = method, at = Time.time + time, rate = rate });
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.target == (object)this);
+        public void Invoke(string method, float time) => Engine.invokes.Add(new Engine.PendingInvoke { target = this, method = method, at = Time.time + time });
         public void CancelInvoke(string method) => Engine.invokes.RemoveAll(i => i.target == (object)this && i.method == method);
-        public bool IsInvoking(string method) => Engine.invokes.Any(i => i.target == (object)this && i.method == method);
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class Transform : Component, IEnumerable
@@ -188,7 +175,6 @@ namespace UnityEngine
 
         public override Transform transform => this;
         public Transform parent { get => parent_; set => SetParent(value); }
-        public Transform root => parent_ == null ? this : parent_.root;
         public Vector3 localPosition { get => localPosition_; set => localPosition_ = value; }
         public Vector3 position
         {
@@ -229,7 +215,6 @@ namespace UnityEngine
             return children[index];
         }
         public Transform Find(string path) => Engine.FindOrMake(this, path)?.transform;
-        public int GetSiblingIndex() => parent_ == null ? 0 : parent_.children.IndexOf(this);
         public void SetSiblingIndex(int i)
         {
             if (parent_ == null) return;
@@ -237,16 +222,13 @@ namespace UnityEngine
             parent_.children.Insert(Math.Max(0, Math.Min(i, parent_.children.Count)), this);
         }
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void LookAt(Transform target) => LookAt(target.position);
         public void LookAt(Vector3 worldPosition)
         {
             Vector3 d = worldPosition - position;
             if (d.x != 0 || d.z != 0) rotation = Quaternion.LookRotation(d);
         }
-        public void Translate(Vector3 v) => position += v;
         public void Rotate(Vector3 euler) => localEulerAngles += euler;
-        public bool IsChildOf(Transform p) => this == p || (parent_ != null && parent_.IsChildOf(p));
 
         internal IEnumerable<Transform> Self(bool includeInactive)
         {
@@ -268,12 +250,10 @@ namespace UnityEngine
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
         public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
     [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string t) { } }
     [AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute(float h = 8) { } }

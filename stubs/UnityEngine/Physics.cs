@@ -78,7 +78,6 @@ namespace UnityEngine
         internal float Radius { get { var s = transform.lossyScale; return System.Math.Max(System.Math.Abs(s.x), System.Math.Max(System.Math.Abs(s.y), System.Math.Abs(s.z))) / 2; } }
     }
     public class SphereCollider : Collider { }
-    public class BoxCollider : Collider { }
 
     public class Collision
     {
@@ -87,12 +86,7 @@ namespace UnityEngine
         public Transform transform => collider.transform;
     }
 
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity;
-        public bool isKinematic;
-        public void AddForce(Vector3 force) { velocity += force; }
-    }
+    public class Rigidbody : Component { }
 }
 
 namespace UnityEngine.AI
@@ -101,16 +95,14 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         public float stoppingDistance;
-        public bool isStopped;
         Vector3? destination_;
-        public Vector3 destination => destination_ ?? transform.position;
 
         public bool SetDestination(Vector3 target) { destination_ = target; return true; }
         internal void Forget() => destination_ = null;
 
         internal void Walk()
         {
-            if (destination_ == null || isStopped || !enabled) return;
+            if (destination_ == null || !enabled) return;
             Vector3 to = destination_.Value, at = transform.position;
             to.y = at.y;
             transform.position = Vector3.MoveTowards(at, to, speed * Time.deltaTime);

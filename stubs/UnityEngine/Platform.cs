@@ -55,7 +55,6 @@ namespace UnityEngine
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static string persistentDataPath => Path.Combine(Path.GetTempPath(), "fortgame");
         public static int targetFrameRate;
-        public static bool isPlaying => true;
         public static void Quit() { Engine.quit = true; }
     }
 
@@ -67,7 +66,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.Error.WriteLine(message);
-        public static void LogWarning(object message) => Console.Error.WriteLine("warning: " + message);
         public static void LogError(object message) => Console.Error.WriteLine("error: " + message);
         public static void LogException(Exception e) => Console.Error.WriteLine("exception: " + e);
     }
@@ -87,7 +85,7 @@ namespace UnityEngine
             }
         }
         static void Set(string key, string value) { Values[key] = value; Save(); }
-        public static void Save()
+        static void Save()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(File_)));
             File.WriteAllText(File_, JsonSerializer.Serialize(Values));
@@ -105,7 +103,7 @@ namespace UnityEngine
         public static string GetString(string key, string d = "") => Values.TryGetValue(key, out var v) ? v : d;
     }
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         public static readonly List<string> Log = new List<string>();
         readonly string name;
@@ -116,14 +114,11 @@ namespace UnityEngine
             Log.Add(call);
             Debug.Log("android: " + call);
         }
-        public T Call<T>(string method, params object[] args) { Call(method, args); return default; }
         public T GetStatic<T>(string field)
         {
             Debug.Log($"android: {name}.{field}");
             return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(name + "." + field) : default;
         }
-        public void CallStatic(string method, params object[] args) => Call(method, args);
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -8,13 +8,11 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
     }
     public class MaskableGraphic : Graphic { }
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
     public class Image : MaskableGraphic
     {
@@ -41,7 +39,7 @@ namespace UnityEngine.UI
     }
     public class Slider : Selectable
     {
-        public float value, minValue, maxValue = 1;
+        public float value;
     }
     public class InputField : Selectable
     {
@@ -50,7 +48,7 @@ namespace UnityEngine.UI
     public class ScrollRect : Behaviour
     {
         public RectTransform content;
-        public float horizontalNormalizedPosition, verticalNormalizedPosition;
+        public float horizontalNormalizedPosition;
     }
     public class CanvasScaler : Behaviour
     {
@@ -74,7 +72,6 @@ namespace UnityEngine.Events
     {
         readonly System.Collections.Generic.List<UnityAction> listeners = new System.Collections.Generic.List<UnityAction>();
         public void AddListener(UnityAction a) => listeners.Add(a);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() { foreach (var a in listeners.ToArray()) a(); }
     }
 }
