@@ -70,13 +70,13 @@ namespace UnityEngine
             foreach (var b in Live()) foreach (var c in b.coroutines.ToList()) if (b.isActiveAndEnabled && c.frame != Time.frameCount) c.Step();
             foreach (var i in invokes.Where(i => i.at <= Time.time).ToList())
             {
-                if (!i.target) { invokes.Remove(i); continue; }
                 invokes.Remove(i);
-                Call(i.target, i.method, null);
+                if (i.target) Call(i.target, i.method, null);
             }
             Tick?.Invoke();
-            foreach (var a in Scene().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<AI.NavMeshAgent>()).ToList()) a.Walk();
-            foreach (var p in Scene().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<ParticleSystem>()).ToList()) p.Advance();
+            foreach (var c in Scene().Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList())
+                if (c is AI.NavMeshAgent a) a.Walk();
+                else if (c is ParticleSystem p) p.Advance();
             Physics.Step();
             foreach (var b in Live()) if (b.Alive && b.isActiveAndEnabled && b.started) Call(b, "LateUpdate", null);
             EndOfFrame();
