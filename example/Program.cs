@@ -3,6 +3,7 @@
 // commands from standard input (one a line; see README.md):
 //   call PATH METHOD [ARG]   call a public method of a behaviour on the object at PATH (a button's click);
 //                            PATH#N is the N-th child of the object at PATH (one of a row of like-named items)
+//   type PATH TEXT           TEXT goes into the InputField of the object at PATH, as a player types it
 //   draw X,Y X,Y ...         draw a stroke through screen points, one point a frame
 //   wait SECONDS             let the game run
 //   show                     print the active objects with their texts
@@ -44,8 +45,7 @@ public static class Example
     /// <summary>Calls METHOD on the first behaviour of the object at PATH (PATH#N: its N-th child) that has it.</summary>
     public static object Call(string path, string method, string arg = null)
     {
-        int hash = path.LastIndexOf('#');
-        GameObject go = hash < 0 ? GameObject.Find(path) : GameObject.Find(path.Substring(0, hash)).transform.GetChild(int.Parse(path.Substring(hash + 1))).gameObject;
+        GameObject go = At(path);
         foreach (var b in go.GetComponents<MonoBehaviour>())
         {
             MethodInfo m = b.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
@@ -55,6 +55,16 @@ public static class Example
         }
         throw new ArgumentException($"no behaviour on {path} has {method}");
     }
+
+    /// <summary>The object at PATH; PATH#N is its N-th child.</summary>
+    static GameObject At(string path)
+    {
+        int hash = path.LastIndexOf('#');
+        return hash < 0 ? GameObject.Find(path) : GameObject.Find(path.Substring(0, hash)).transform.GetChild(int.Parse(path.Substring(hash + 1))).gameObject;
+    }
+
+    /// <summary>Types TEXT into the InputField of the object at PATH (PATH#N: its N-th child), replacing what it held.</summary>
+    public static void Type(string path, string text) => At(path).GetComponent<InputField>().text = text;
 
     /// <summary>Draws a stroke: pressed at the first point, moved through the rest, released.</summary>
     public static IEnumerable<bool> Draw(IList<Vector3> points)
@@ -115,6 +125,7 @@ public static class Example
                     {
                         case "": break;
                         case "call": Call(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null); break;
+                        case "type": Type(w[1], string.Join(" ", w.Skip(2))); break;
                         case "draw":
                             stroke = Draw(w.Skip(1).Select(p => p.Split(',')).Select(p => new Vector3(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture))).ToList()).GetEnumerator();
                             break;
