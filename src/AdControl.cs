@@ -196,7 +196,7 @@ public class AdControl
     public void getAdState(int state, int adtype)
     {
         // Any nonzero state counts as played. A state of 0 clears the guard but fires no callback.
-        // The adtype passed in here is used, not the stored field.
+        // The callback gets the type stored by the request, since the native answer carries none.
         bool isPlay = state == 0 ? false : true;
         Debug.Log("视频回调：" + isPlay);
         adFlig = true;
@@ -205,7 +205,7 @@ public class AdControl
             return;
         }
         //调用回调
-        callback?.Invoke(isPlay, adtype);
+        callback?.Invoke(isPlay, this.adtype);
     }
     /// <summary>
     /// 播放竖屏视频广告

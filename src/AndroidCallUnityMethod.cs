@@ -22,8 +22,8 @@ public class AndroidCallUnityMethod : MonoBehaviour
     /// <param name="state"></param>
     public void getAdstate(string state)
     {
-        // int.Parse throws on a non-numeric string. The ad type is always passed on as 0 from
-        // here.
+        // int.Parse throws on a non-numeric string. The answer carries no ad type, so 0 is passed
+        // and AdControl uses the type of the request.
         AdControl.Instance.getAdState(int.Parse(state), 0);
     }
 }

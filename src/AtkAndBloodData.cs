@@ -57,7 +57,7 @@ public class AtkAndBloodData
     static float[] evil_atk = { 30, 60, 120, 240, 480, 960, 1920, 3840,7680,15360 };
 
     // 恶魔之眼生命值
-    static float[] evil_blood = { 500, 1000, 2000, 4000, 8000,1600 ,3200, 6400, 12800};
+    static float[] evil_blood = { 500, 1000, 2000, 4000, 8000, 16000, 32000, 64000, 128000};
 
     // 巨人之神攻击力
     static float[] giantGod_atk = { 30, 60, 120, 240, 480, 960, 1920, 3840, 7680 };

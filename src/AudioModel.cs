@@ -31,11 +31,11 @@ public class AudioModel
             musicState = value;
             int temp = value ? 1 : 0;
             PlayerPrefs.SetInt("musicState" + NetModel.Instance.Game, temp);
-            // Setting this starts or stops background music at once. SoundState has no such side
-            // effect and only gates later sounds.
+            // Setting this starts or stops background music at once, looping as at setup. SoundState
+            // has no such side effect and only gates later sounds.
             if (value)
             {
-                AudioControl.Instance.PlayOrStopMusicByName(true, "BGM");
+                AudioControl.Instance.PlayOrStopMusicByName(true, "BGM", true);
             }
             else
             {

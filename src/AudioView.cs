@@ -18,6 +18,19 @@ public class AudioView : MonoBehaviour
         int eIndex = index % this.gameObject.transform.childCount;
         GameObject audioObj = this.gameObject.transform.GetChild(eIndex).gameObject;
         index++;
+        // Asked to stop a sound by its name alone, the channels that hold that clip stop.
+        if (obj == null && isShow == false)
+        {
+            foreach (Transform channel in this.gameObject.transform)
+            {
+                AudioSource channelSource = channel.GetComponent<AudioSource>();
+                if (channelSource != null && channelSource.clip != null && channelSource.clip.name == name && channelSource.isPlaying)
+                {
+                    channelSource.Stop();
+                }
+            }
+            return;
+        }
         // A passed obj replaces the channel, but index still advances.
         obj = obj==null? audioObj:obj;
         if (isShow == false)

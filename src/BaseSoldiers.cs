@@ -427,7 +427,7 @@ public class BaseSoldiers : MonoBehaviour
         if (is_add_force) return;
         is_add_force = true;
         Sequence seq = DOTween.Sequence();
-        float y = transform.localPosition.y;
+        float y = transform.position.y;
         seq.Append(transform.DOMove(pos, time)).Append(transform.DOMove(new Vector3(pos.x, y, pos.z), time)).OnComplete(delegate ()
         {
             is_add_force = false;

@@ -22,7 +22,7 @@ public class BuildControl
     /// 初始化兵种UI
     /// </summary>
     /// <param name="index"></param>
-    public void initSoldier(int index = 0)
+    public void initSoldier(int index = 1)
     {
         build_view.initSoldier(index);
     }
@@ -31,7 +31,7 @@ public class BuildControl
     /// 初始化城堡UI
     /// </summary>
     /// <param name="index"></param>
-    public void initFort(int index = 0)
+    public void initFort(int index = 1)
     {
         build_view.initFort(index);
     }

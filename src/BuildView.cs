@@ -37,7 +37,7 @@ public class BuildView : MonoBehaviour
         initFort(GameData.Instance.PlayerData.Castle_advace_lv);
         initMap();
     }
-    public void initSoldier(int index = 0)
+    public void initSoldier(int index = 1)
     {
         // index is a 1-based level and the stored value is zero-based, so level 1 uses element 0.
         // An index below 1 reads element -1 and throws.
@@ -132,7 +132,7 @@ public class BuildView : MonoBehaviour
         }
         BuildModel.Instance.SoldierIndex = index - 1;
     }
-    public void initFort(int index = 0)
+    public void initFort(int index = 1)
     {
         // Compared before clamping, so levels above 3 rebuild both forts on every call.
         if (index - 1 == BuildModel.Instance.SelfFortIndex)

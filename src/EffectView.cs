@@ -84,9 +84,9 @@ public class EffectView : MonoBehaviour
                 objName = "death3";
                 parent = death3Box;
                 effect = death3Effect;
-                // This adds to the shared prefab's scale, so each "target" death makes later
-                // death3 effects bigger by one unit; the default branch resets the scale to 0.4.
-                effect.transform.localScale += new Vector3(1, 1, 1);
+                // "target" deaths use the shared prefab at full scale; the default branch sets it
+                // back to 0.4.
+                effect.transform.localScale = new Vector3(1, 1, 1);
                 break;
 
             default:

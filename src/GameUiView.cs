@@ -108,7 +108,9 @@ public class GameUiView : MonoBehaviour {
 		// Endless mode always runs on level 1 and never shows the tutorial branch.
 		GameController.Instance.StartGame (1);
 
-		// The countdown begins 0.3 seconds later; BeginGame then calls itself every second.
+		// The countdown begins 0.3 seconds later; BeginGame then calls itself every second. A
+		// countdown still pending from an earlier start is cancelled first, as in StartGame.
+		CancelInvoke ("BeginGame");
 		Invoke ("BeginGame", 0.3f);
 	}
 

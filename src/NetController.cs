@@ -379,8 +379,8 @@ public class NetController
                         item.Passcount = passcount;
                         item.Count = count;
                         item.Detail = detail;
-                        item.RewardCount = rewardtype;
-                        item.RewardType = rewardcount;
+                        item.RewardCount = rewardcount;
+                        item.RewardType = rewardtype;
                         item.IsDayTask = true;
                         WinTaskModel.Instance.winTaskData1.Data.Add(item);
                     }
@@ -460,8 +460,8 @@ public class NetController
                         item.Passcount = passcount;
                         item.Count = count;
                         item.Detail = detail;
-                        item.RewardCount = rewardtype;
-                        item.RewardType = rewardcount;
+                        item.RewardCount = rewardcount;
+                        item.RewardType = rewardtype;
                         item.IsDayTask = false;
                         WinTaskModel.Instance.winTaskData2.Data.Add(item);
                     }

@@ -98,9 +98,6 @@ public class RoleController
     private void CreateCountObj(Vector3 pot,string obj_name,bool isself,bool is_end_point){
         float dis =Mathf.Abs(Util.CountDis(pot,last_create_pos));// 求两点之间距离
         Vector3 need_move_data = (pot-last_create_pos).normalized; // 求方向单位向量
-        // Halving the unit direction makes each step half of role_del_dis; e.g. spacing 2 and a
-        // 5-unit gap gives floor(5/2)=2 units, 1 apart, covering only 2 of the 5.
-        need_move_data /= 2;
         float x_dis = need_move_data.x; // 求x轴方向的距离
         float z_dis = need_move_data.z; // 求z轴方向的距离
         float role_del_dis =  role_model.Role_del_dis[obj_name]; // 求生物切换排序的距离

@@ -155,9 +155,8 @@ public class Util
         {
             return null;
         }
-        // A buffer of 3 bytes or fewer is decoded as it is, so a lone 3-byte BOM is not stripped
-        // here.
-        if (buffer.Length <= 3)
+        // A buffer of fewer than 3 bytes is decoded as it is; a lone 3-byte BOM gives "".
+        if (buffer.Length < 3)
         {
             return Encoding.UTF8.GetString(buffer);
         }

@@ -42,10 +42,9 @@ public class WebApplication : MonoBehaviour
         }
         else
         {
-            // The response body has to be JSON with an integer "code" field; if the body is not
-            // JSON or has no such field, this throws inside the coroutine and the callback never
-            // runs.
-            if ((int)JsonMapper.ToObject(webRequest.downloadHandler.text)["code"] != code)
+            // The response body has to be JSON with an integer "code" field; a body that is not
+            // fails as a code that does not match.
+            if (!IsCode(webRequest.downloadHandler.text, code))
             {
                 action(false, webRequest.downloadHandler.text);
                 // An event is reported only when the code does not match, not on transport errors.
@@ -73,7 +72,7 @@ public class WebApplication : MonoBehaviour
         else
         {
             // This follows the same code check and error reporting as GetIenum.
-            if ((int)JsonMapper.ToObject(webRequest.downloadHandler.text)["code"] != code)
+            if (!IsCode(webRequest.downloadHandler.text, code))
             {
                 action(false, webRequest.downloadHandler.text);
                 CpsSdkControl.Instance.EventRequest(CpsKey.cps_20007, "1");
@@ -82,6 +81,18 @@ public class WebApplication : MonoBehaviour
             {
                 action(true, webRequest.downloadHandler.text);
             }
+        }
+    }
+    //回复是否为带此code的Json
+    bool IsCode(string text, int code)
+    {
+        try
+        {
+            return (int)JsonMapper.ToObject(text)["code"] == code;
+        }
+        catch (Exception)
+        {
+            return false;
         }
     }
     IEnumerator GetFileIenum(string url, Action<bool, string> action)

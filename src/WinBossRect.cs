@@ -46,8 +46,7 @@ public class WinBossRect : MonoBehaviour, IBeginDragHandler, IEndDragHandler
     {
         speed = 10;
         countPerPage = 6;
-        // The snap points start at {0, 1}. CalcListPageValue appends to this list and does not
-        // replace it, so calling it again adds duplicate points.
+        // The snap points start at {0, 1}; CalcListPageValue sets one a page, from 0 to 1.
         listPageValue = new List<float>() { 0, 1 };
     }
     List<float> listPageValue;
@@ -83,9 +82,10 @@ public class WinBossRect : MonoBehaviour, IBeginDragHandler, IEndDragHandler
     //滑块划分区域
     public void CalcListPageValue()
     {
-        for (float i = 1; i <= totalPages; i++)
+        listPageValue = new List<float>() { 0, 1 };
+        for (float i = 1; i < totalPages - 1; i++)
         {
-            listPageValue.Add(i / totalPages);
+            listPageValue.Insert((int)i, i / (totalPages - 1));
         }
     }
 

@@ -306,7 +306,7 @@ public class WinCommonResult:BasePop
         node1.SetActive(true);
         node1.transform.localScale = new Vector3(0,0,0);
         // The piece starts invisible and at zero scale, then fades and grows in.
-        node1.GetComponent<Image>().color = new Color(255, 255,255, 0);
+        node1.GetComponent<Image>().color = new Color(1, 1, 1, 0);
         float nodeStrX = node1.transform.localPosition.x;
         float nodeStrY = node1.transform.localPosition.y;
 
@@ -315,7 +315,7 @@ public class WinCommonResult:BasePop
         // animation plays and the buttons appear.
         DOTween.Sequence().Append(node1.transform.DOLocalMove(new Vector3(0, 0, 0),0.8f)).SetEase(Ease.Linear).
             Insert(0, node1.transform.DOScale(new Vector3(1.3f,1.3f,1.3f),0.8f)).SetEase(Ease.Linear).
-            Insert(0, node1.transform.GetComponent<Image>().DOFade(255, 0.8f)).SetEase(Ease.Linear).AppendInterval(0.5f).
+            Insert(0, node1.transform.GetComponent<Image>().DOFade(1, 0.8f)).SetEase(Ease.Linear).AppendInterval(0.5f).
             Append(node1.transform.DOLocalMove(new Vector3(nodeStrX, nodeStrY, 0), 0.5f)).SetEase(Ease.Linear).
             Insert(1.3f, node1.transform.DOScale(new Vector3(1, 1, 1), 0.5f)).SetEase(Ease.Linear).AppendCallback(() =>
             {
@@ -364,7 +364,11 @@ public class WinCommonResult:BasePop
 
     int time = 1;
     public void OnGetBtnClick() {
-
+        // While the coins of a claim fly the close button is off, and so is this one.
+        if (!closeBtn.GetComponent<Button>().interactable)
+        {
+            return;
+        }
         // State 1 is a normal level, where this button pays 4x and records an ad watch. State 2 is
         // a boss level, where it pays 2x.
         if (state == 1)

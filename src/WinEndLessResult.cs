@@ -52,10 +52,9 @@ public class WinEndLessResult : BasePop
         awardTime = 0;
 
 
-        // The division is integer division, so the multiplier grows in steps of 20 kills. Worked
-        // example: with 45 kills, t = 10*2 = 20 and the reward is 900. Under 20 kills the reward
-        // is 0.
-        float t = 10 * Mathf.CeilToInt((EndlessModel.Instance.Total_des_count / 20));
+        // The multiplier grows in steps of 20 kills, rounded up. Worked example: with 45 kills,
+        // t = 10*3 = 30 and the reward is 1350.
+        float t = 10 * Mathf.CeilToInt((EndlessModel.Instance.Total_des_count / 20f));
         rewardCount = EndlessModel.Instance.Total_des_count *t;
         stayTimeCount = Mathf.FloorToInt(EndlessModel.Instance.Defense_time);
         enemyCount = EndlessModel.Instance.Total_des_count;

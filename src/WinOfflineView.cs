@@ -80,6 +80,11 @@ public class WinOfflineView : BasePop
 
 
     public void OnDoubleGetBtnClick() {
+        // A claim whose coins still fly is not made fivefold.
+        if (isPost)
+        {
+            return;
+        }
         // Must be set before OnGetBtnClick, which reads it for both the event and the payout.
         time = 5;
         OnGetBtnClick();

@@ -140,7 +140,7 @@ public class WinResultView : BasePop
             award_click_type = 0;
 
             // 数据处理
-            int value = (int)Mathf.Ceil(EndlessModel.Instance.Total_des_count / 20);
+            int value = (int)Mathf.Ceil(EndlessModel.Instance.Total_des_count / 20f);
             float ten = 10 * value;
             award_count = EndlessModel.Instance.Total_des_count * ten;
             award_txt.text = $"{award_count}";

@@ -52,15 +52,15 @@ public class AndroidTests
         OnPlatform("Android", () =>
         {
             Game.Call("AndroidCallUnityMethod", "getAdstate", "0"); // no video pending
-            int shown = Calls("showAd(4)"), first = 0, second = 0;
-            AdControl.Instance.playRewardedVideoAd(0, (played, type) => first++);
+            int shown = Calls("showAd(4)"), first = 0, second = 0, kind = -1;
+            AdControl.Instance.playRewardedVideoAd(3, (played, type) => { first++; kind = type; });
             AdControl.Instance.playRewardedVideoAd(0, (played, type) => second++);
             Engine.Run(0.5f);
             Assert.Equal(shown + 1, Calls("showAd(4)"));
             Assert.Equal(0, first);
 
             Game.Call("AndroidCallUnityMethod", "getAdstate", "1");
-            Assert.Equal((1, 0), (first, second));
+            Assert.Equal((1, 0, 3), (first, second, kind));
 
             // The answer reopens the guard; a video not watched to the end grants nothing.
             AdControl.Instance.playRewardedVideoAd(0, (played, type) => second++);

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 public class BootTests
@@ -15,7 +17,25 @@ public class BootTests
         Assert.True(NetModel.Instance.IsNet);
         Assert.Equal(600, GameData.Instance.LevelData.Count);
         Assert.NotEmpty(WinSignModel.Instance.winSignData.Data);
+        // Each task keeps the server's reward type and count: the first day task pays 200 coins (1),
+        // the first one-time task one boss piece (2).
+        Assert.Equal((1, 200), WinTaskModel.Instance.winTaskData1.Data.Select(t => (t.RewardType, t.RewardCount)).First());
+        Assert.Equal((2, 1), WinTaskModel.Instance.winTaskData2.Data.Select(t => (t.RewardType, t.RewardCount)).First());
         Assert.False(string.IsNullOrEmpty(UnityEngine.PlayerPrefs.GetString("token")));
+    }
+
+    [Fact]
+    public void AReplyThatIsNotTheServersJsonFailsTheRequest()
+    {
+        Game.Boot();
+        // A page served from disk: a GET ends its URL in "?", a POST keeps it.
+        string page = Path.Combine(Directory.CreateTempSubdirectory().FullName, "page");
+        File.WriteAllText(page + "?", "<html>");
+        var got = new List<(bool, string)>();
+        NetModel.Instance.WebApplication.Get(page, new Dictionary<string, string>(), (ok, res) => got.Add((ok, res)));
+        NetModel.Instance.WebApplication.Post(page + "?", new Dictionary<string, string>(), (ok, res) => got.Add((ok, res)));
+        Game.RunUntil(() => got.Count == 2, 2);
+        Assert.All(got, g => Assert.Equal((false, "<html>"), g));
     }
 
     [Fact]

@@ -68,6 +68,20 @@ public class BossTests
     }
 
     [Fact]
+    public void AnEvilEyeOfTheSixthTierHasTwiceTheFifthsHealth()
+    {
+        Game.Home();
+        int tier = GameData.Instance.PlayerData.Soldies_advace_lv;
+        GameData.Instance.PlayerData.Soldies_advace_lv = 6;
+        var evil = RoleController.Instance.CreateToatlObj("role_evil", true, Vector3.zero).GetComponent<BaseSoldiers>();
+        GameData.Instance.PlayerData.Soldies_advace_lv = tier;
+        evil.BaseBeAtk(15999, 0);
+        Assert.True(evil.gameObject.activeSelf);
+        evil.BaseBeAtk(1, 0);
+        Assert.False(evil.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void ClaimingAnUnlockedBossFromWinBossView()
     {
         Game.Home();

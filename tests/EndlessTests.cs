@@ -65,6 +65,8 @@ public class EndlessTests : System.IDisposable
         Assert.Equal(EndlessModel.Instance.Total_des_count + "击杀", Game.Text("game/EndlessView/kill_lab"));
 
         Game.Draw((175, 567), (275, 567), (375, 567), (475, 567), (575, 567));
+        Game.RunUntil(() => EndlessModel.Instance.Wave_count == 9, 60);
+        Game.Draw((175, 567), (275, 567), (375, 567), (475, 567), (575, 567));
         // After two minutes of play the game stops for a video; closing the pause plays on.
         Game.RunUntil(() => Time.timeScale == 0, 125);
         Assert.NotNull(Popup<WinPause>());
@@ -91,13 +93,13 @@ public class EndlessTests : System.IDisposable
     {
         Start(1000);
         Game.RunUntil(() => GameModel.Instance.Game_status == 3, 4);
-        EndlessModel.Instance.Total_des_count = 45; // 45 kills pay 45 * 20
+        EndlessModel.Instance.Total_des_count = 45; // 45 kills pay 45 * 30: 2.25 twenties, rounded up
         Game.RunUntil(() => Popup<WinEndLessResult>() != null, 90);
-        Assert.Equal("900", Popup<WinEndLessResult>().rewardCountText.text);
+        Assert.Equal("1350", Popup<WinEndLessResult>().rewardCountText.text);
         float coins = MoneyModel.Instance.Coin;
         Game.Call("game/PopupView/parent/WinEndLessResult(Clone)", button);
         Game.RunUntil(() => Popup<WinEndLessResult>() == null, 5);
-        Assert.Equal(coins + 900 * times, MoneyModel.Instance.Coin);
+        Assert.Equal(coins + 1350 * times, MoneyModel.Instance.Coin);
         Assert.True(Game.Find("game/GameUiView/MainUi").activeSelf);
     }
 

@@ -87,6 +87,20 @@ public class GestureTests : IDisposable
     }
 
     [Fact]
+    public void AStrokePlacesItsRowAtTheUnitSpacing()
+    {
+        Play();
+        Time.timeScale = 0; // the soldiers hold still where they were placed
+        Draw(Horizontal);
+        Time.timeScale = 1;
+        var bowmen = RoleModel.Instance.Self_role_list["bowman"];
+        float front = Enumerable.Range(0, bowmen.Count).Max(i => bowmen[i].transform.position.z);
+        var row = Enumerable.Range(0, bowmen.Count).Select(i => bowmen[i].transform.position).Where(p => p.z > front - 0.5f).Select(p => p.x).OrderBy(x => x).ToList();
+        Assert.True(row.Count > 2);
+        Assert.All(row.Skip(1).Zip(row), g => Assert.Equal(RoleModel.Instance.Role_del_dis["bowman"], g.First - g.Second, 0.01f));
+    }
+
+    [Fact]
     public void AStrokeShorterThan20DoesNothing()
     {
         Play();

@@ -56,6 +56,19 @@ public class LevelTests
     }
 
     [Fact]
+    public void TheResultsGetButtonPaysFourfoldOnceThoughTappedAgainWhileTheCoinsFly()
+    {
+        StartAndPlay(6);
+        GameController.Instance.GameWin(); // what the enemy fort's fall calls
+        Game.RunUntil(() => Shown(Result), 5);
+        float coins = MoneyModel.Instance.Coin, reward = float.Parse(Game.Text(Result + "/rewardCountText"));
+        Game.Call(Result, "OnGetBtnClick");
+        Game.Call(Result, "OnGetBtnClick");
+        Game.RunUntil(() => !Shown(Result), 5);
+        Assert.Equal(coins + 4 * reward, MoneyModel.Instance.Coin);
+    }
+
+    [Fact]
     public void TheOwnFortDownLosesALevelStartedFromTheLevelList()
     {
         Game.Home();

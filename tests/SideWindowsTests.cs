@@ -171,7 +171,7 @@ public class SideWindowsTests
         Click("WinPause", "OnMusicBtnClick");
         Click("WinPause", "OnSoundBtnClick");
         Assert.Equal(("开启", "开启"), (set.musicText.text, set.soundText.text));
-        Assert.True(music.isPlaying);
+        Assert.True(music.isPlaying && music.loop);
         Click("WinPause", "CloseWin");
         Assert.Equal("WinClose", sound.clip.name);
     }
