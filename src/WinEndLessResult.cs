@@ -95,7 +95,11 @@ public class WinEndLessResult : BasePop
     }
 
     public void OnGetBtnClick() {
-
+        // A claim already made, whose coins still fly, is not paid again.
+        if (awardTime != 0)
+        {
+            return;
+        }
         // This path pays 4x the reward.
         awardTime = 4;
         WinTaskModel.Instance.saveAdTime();
@@ -114,6 +118,10 @@ public class WinEndLessResult : BasePop
     
 
     public void OnCloseBtnClick() {
+        if (awardTime != 0)
+        {
+            return;
+        }
         awardTime = 1;
         Vector2 sourcePos = Util.NodeConvertToScreenPos(award_coin_icon.transform);
         MoneyController.Instance.MoneyFlyByCount(10, Vector2.zero,0, () =>

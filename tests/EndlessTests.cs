@@ -98,6 +98,7 @@ public class EndlessTests : System.IDisposable
         Assert.Equal("1350", Popup<WinEndLessResult>().rewardCountText.text);
         float coins = MoneyModel.Instance.Coin;
         Game.Call("game/PopupView/parent/WinEndLessResult(Clone)", button);
+        Game.Call("game/PopupView/parent/WinEndLessResult(Clone)", button); // again while the coins fly: paid once
         Game.RunUntil(() => Popup<WinEndLessResult>() == null, 5);
         Assert.Equal(coins + 1350 * times, MoneyModel.Instance.Coin);
         Assert.True(Game.Find("game/GameUiView/MainUi").activeSelf);
