@@ -94,8 +94,9 @@ public class GestureTests : IDisposable
         Draw(Horizontal);
         Time.timeScale = 1;
         var bowmen = RoleModel.Instance.Self_role_list["bowman"];
-        float front = Enumerable.Range(0, bowmen.Count).Max(i => bowmen[i].transform.position.z);
-        var row = Enumerable.Range(0, bowmen.Count).Select(i => bowmen[i].transform.position).Where(p => p.z > front - 0.5f).Select(p => p.x).OrderBy(x => x).ToList();
+        var placed = Enumerable.Range(0, bowmen.Count).Select(i => bowmen[i].transform.position).ToList();
+        float front = placed.Max(p => p.z);
+        var row = placed.Where(p => p.z > front - 0.5f).Select(p => p.x).OrderBy(x => x).ToList();
         Assert.True(row.Count > 2);
         Assert.All(row.Skip(1).Zip(row), g => Assert.Equal(RoleModel.Instance.Role_del_dis["bowman"], g.First - g.Second, 0.01f));
     }
