@@ -21,7 +21,7 @@ public class BaseSoldiers : MonoBehaviour
 
     public string move_type;//移动方式
 
-    protected int status = 1;//人物状态 运动 移动 等待 寻找攻击目标
+    protected int status = Constants.role_status_create;//人物状态 运动 移动 等待 寻找攻击目标
     protected GameModel game_model = GameModel.Instance;
     protected bool is_move;//是否运动
 
@@ -83,7 +83,7 @@ public class BaseSoldiers : MonoBehaviour
         rigid_body = gameObject.GetComponent<Rigidbody>();
         _collider = gameObject.GetComponent<Collider>();
 
-        status = 1;
+        status = Constants.role_status_create;
         level = LevelModel.Instance.Level;
         m_agent.enabled = true;//（确保能够调用到）
         if (is_Self)
@@ -167,7 +167,7 @@ public class BaseSoldiers : MonoBehaviour
             {
                 target = EnemyController.Instance.getAttackFortTarget(this.transform.position);
             }
-            status = 3;
+            status = Constants.role_status_move;
             is_move = true;
         }
         else if(Attack_type == "Attack_role")
@@ -175,12 +175,12 @@ public class BaseSoldiers : MonoBehaviour
             target = RoleController.Instance.GetAtkTarget(transform.position,is_Self,obj_name);
             if(target != null)
             {
-                status = 3;
+                status = Constants.role_status_move;
                 is_move = true;
             }
             else
             {
-                status = 6;
+                status = Constants.role_status_wait;
                 PlayAnim("Wait");
             }
         }
@@ -193,13 +193,12 @@ public class BaseSoldiers : MonoBehaviour
     {
         if (!target || !target.activeSelf)
         {
-            status = 2;
+            status = Constants.role_status_find;
             return;
         }
-        Vector3 v3 = target.transform.position;
-        if (!m_agent.SetDestination(v3))
+        if (!m_agent.SetDestination(target.transform.position))
         {
-            status = 6;
+            status = Constants.role_status_wait;
             Debug.Log("设置路径出错");
         }
         float distance = Vector3.Distance(transform.position, target.transform.position);
@@ -214,7 +213,7 @@ public class BaseSoldiers : MonoBehaviour
         {
             is_move = false;
             pass_time = 10;
-            status = 5;//到目标，等待攻击
+            status = Constants.role_status_atk;//到目标，等待攻击
         }
     }
 
@@ -247,7 +246,7 @@ public class BaseSoldiers : MonoBehaviour
                 case "Attack_role":
                     if(!target || !target.activeSelf)
                     {
-                        status = 2;
+                        status = Constants.role_status_find;
                         return;
                     }
                     transform.LookAt(target.transform);
@@ -265,7 +264,7 @@ public class BaseSoldiers : MonoBehaviour
         // inside it; this gap keeps the unit from flickering between moving and attacking.
         if(distance > dis+3)
         {
-            status = 3;
+            status = Constants.role_status_move;
             is_move = true;
         }
     }
@@ -279,7 +278,7 @@ public class BaseSoldiers : MonoBehaviour
         if(wait_time > 1.0f)
         {
             wait_time = 0;
-            status = 2;
+            status = Constants.role_status_find;
         }
     }
 
@@ -333,12 +332,12 @@ public class BaseSoldiers : MonoBehaviour
 
         if (collision.gameObject.layer == 9 || collision.gameObject.layer == 13)
         {
-            if (status == 3)
+            if (status == Constants.role_status_move)
             {
                 BaseSoldiers role = collision.gameObject.GetComponent<BaseSoldiers>();
-                if (status == 3 && role.is_Self != is_Self)
+                if (status == Constants.role_status_move && role.is_Self != is_Self)
                 {
-                    status = 5;
+                    status = Constants.role_status_atk;
                     is_move = false;
                 }
             }
@@ -392,7 +391,7 @@ public class BaseSoldiers : MonoBehaviour
         if (Attack_type != new_type)
         {
             Attack_type = new_type;
-            status = 2;
+            status = Constants.role_status_find;
         }
         if(Attack_type == "Attack_fort")
         {
@@ -469,19 +468,19 @@ public class BaseSoldiers : MonoBehaviour
     {
         if(obj_name == "role_giantGod" || obj_name == "role_evil")
         {
-            float number3 = 0;
+            float delay_time = 0;
             if (obj_name == "role_giantGod")
             {
-                number3 = 0.8f;
+                delay_time = 0.8f;
             }
             else if (obj_name == "role_evil")
             {
-                number3 = 0.2f;
+                delay_time = 0.2f;
             }
             int numA3 = 0;
             // The tweened value is thrown away; the tween only delays the effect by 0.8 s for
             // giantGod and 0.2 s for evil.
-            DOTween.To(() => numA3, H => numA3 = H, 3, number3).OnComplete(delegate ()
+            DOTween.To(() => numA3, H => numA3 = H, 3, delay_time).OnComplete(delegate ()
             {
                 if (!gameObject.activeSelf) return;
                 particle.gameObject.SetActive(true);
@@ -493,32 +492,32 @@ public class BaseSoldiers : MonoBehaviour
 
         if(obj_name == "dragon" || obj_name == "ultraman" || obj_name == "role_woodenHorse")
         {
-            float number = 0f;
-            float number1 = 0f;
+            float delay_time = 0f;
+            float play_time = 0f;
             float number2 = 0;
             float number3 = 0;
             if(obj_name == "dragon")
             {
-                number = 1.2f;
-                number1 = 0.6f;
+                delay_time = 1.2f;
+                play_time = 0.6f;
             }else if(obj_name == "ultraman")
             {
-                number = 0.3f;
-                number1 = 0.3f;
+                delay_time = 0.3f;
+                play_time = 0.3f;
             }else if(obj_name == "role_woodenHorse")
             {
-                number = 0.0f;
-                number1 = 0.5f;
+                delay_time = 0.0f;
+                play_time = 0.5f;
             }
             // The first duration is how long before the effect starts and the second is how long
             // it plays; both tweens only serve as timers.
-            DOTween.To(() => number2, H => number2 = H, 3.5f, number).OnComplete(delegate ()
+            DOTween.To(() => number2, H => number2 = H, 3.5f, delay_time).OnComplete(delegate ()
             {
                 particle.gameObject.SetActive(true);
                 particle.Stop();
                 particle.Play();
 
-                DOTween.To(() => number3, H => number3 = H, 3.5f, number1).OnComplete(delegate ()
+                DOTween.To(() => number3, H => number3 = H, 3.5f, play_time).OnComplete(delegate ()
                 {
                     if (!gameObject.activeSelf) return;
                     particle.Stop();
@@ -571,7 +570,7 @@ public class BaseSoldiers : MonoBehaviour
                         }
                         else
                         {
-                            status = 2;
+                            status = Constants.role_status_find;
                         }
 
                     }
@@ -585,7 +584,7 @@ public class BaseSoldiers : MonoBehaviour
                         }
                         else
                         {
-                            status = 2;
+                            status = Constants.role_status_find;
                         }
                     }
                     
@@ -593,7 +592,7 @@ public class BaseSoldiers : MonoBehaviour
                 case "Attack_role":
                     if(!target || !target.activeSelf)
                     {
-                        status = 2;
+                        status = Constants.role_status_find;
                         return;
                     }
 
@@ -613,7 +612,7 @@ public class BaseSoldiers : MonoBehaviour
                     }
                     if (distance > dis+3)
                     {
-                        status = 2;
+                        status = Constants.role_status_find;
                     }
                     break;
             }
@@ -630,45 +629,45 @@ public class BaseSoldiers : MonoBehaviour
         transform.LookAt(target.transform);
         GameObject stickItem = transform.Find("StickItem").gameObject;
         stickItem.GetComponentInChildren<Stick>().init(atk, 0,is_Self);
-        float number3 = 0;
-        float number4 = 0;
+        float delay_time = 0;
+        float active_time = 0;
         float number1 = 0f;
         float number2 = 0;
         if(obj_name=="dragon")
         {
-            number3 = 1.2f;
-            number4 = 0.3f;
+            delay_time = 1.2f;
+            active_time = 0.3f;
         }else if(obj_name=="ultraman")
         {
-            number3 = 0.3f;
-            number4 = 0.3f;
+            delay_time = 0.3f;
+            active_time = 0.3f;
         }else if (obj_name == "role_woodenHorse")
         {
-            number3 = 0f;
-            number4 = 0.3f;
+            delay_time = 0f;
+            active_time = 0.3f;
         }
         else if (obj_name == "robot")
         {
-            number3 = 0.2f;
-            number4 = 0.3f;
+            delay_time = 0.2f;
+            active_time = 0.3f;
         }else if (obj_name == "role_evil")
         {
-            number3 = 0.2f;
-            number4 = 0.2f;
+            delay_time = 0.2f;
+            active_time = 0.2f;
         }
         else if (obj_name == "role_giantGod")
         {
-            number3 = 0.8f;
-            number4 = 0.3f;
+            delay_time = 0.8f;
+            active_time = 0.3f;
         }
 
         // The stick collider is switched on after a delay that depends on the unit and stays on
         // for a short window; it hits every enemy it touches in that time.
-        DOTween.To(() => number2, H => number2 = H, 3.5f, number3).OnComplete(delegate ()
+        DOTween.To(() => number2, H => number2 = H, 3.5f, delay_time).OnComplete(delegate ()
         {
             stickItem.SetActive(true);
 
-            DOTween.To(() => number1, H => number1 = H, 3.5f, number4).OnComplete(delegate()
+            DOTween.To(() => number1, H => number1 = H, 3.5f, active_time).OnComplete(delegate()
             {
                 stickItem.SetActive(false);
             });
@@ -687,12 +686,12 @@ public class BaseSoldiers : MonoBehaviour
         if (isself)
         {
             //引导中限制进阶至5阶
-            advance_lv= GameData.Instance.LocalData.Is_support&&GameModel.Instance.Game_type == 1? GameData.Instance.GetAdvanceLv(130): GameData.Instance.PlayerData.Soldies_advace_lv;
+            advance_lv= GameData.Instance.LocalData.Is_support&&GameModel.Instance.Game_type == Constants.game_type_pass? GameData.Instance.GetAdvanceLv(130): GameData.Instance.PlayerData.Soldies_advace_lv;
         }
         else
         {
             //根据地图号调整怪物士兵的战力
-            if (GameModel.Instance.Game_type == 1)
+            if (GameModel.Instance.Game_type == Constants.game_type_pass)
             {
                 if (LevelModel.Instance.Level >= 1 && LevelModel.Instance.Level < 10)
                 {
@@ -727,7 +726,7 @@ public class BaseSoldiers : MonoBehaviour
                     advance_lv = 8;
                 }
                 //由于无尽模式的等级已经控制在合理的范围内了，为了统一起见把无尽模式的等级转换下以便更好的方式调用
-            }else if(GameModel.Instance.Game_type == 2)
+            }else if(GameModel.Instance.Game_type == Constants.game_type_wujin)
             {
                 if(EndlessModel.Instance.Wave_count>=1 && EndlessModel.Instance.Wave_count <= 9)
                 {

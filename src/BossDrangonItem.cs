@@ -18,7 +18,7 @@ public class BossDrangonItem : BaseSoldiers
 		// of the table.
 		this.atk = AtkAndBloodData.Boss1_atk[this.Soldies_advace_lv - 1];
 		this.now_hp = AtkAndBloodData.Boss1_blood[this.Soldies_advace_lv - 1];
-		this.status = 1;
+		this.status = Constants.role_status_create;
 		this.move_type = "air";
 		this.PlayAnim("Wait");
 		this.is_active = true;
@@ -29,21 +29,21 @@ public class BossDrangonItem : BaseSoldiers
 	{
 		if (this.is_active)
 		{
-			if (!(this.game_model.Game_status != 3))
+			if (this.game_model.Game_status == Constants.game_status_atk)
 			{
 				switch (this.status)
 				{
 				// Status 1 only moves on to 2 here, so target search starts one frame after Init.
-				case 5:
+				case Constants.role_status_atk:
 					this.BossAtk(true, (float)this.atk_speed);
 					break;
-				case 1:
-					this.status = 2;
+				case Constants.role_status_create:
+					this.status = Constants.role_status_find;
 					break;
-				case 2:
+				case Constants.role_status_find:
 					this.FindAtkTarget();
 					break;
-				case 6:
+				case Constants.role_status_wait:
 					this.Wait();
 					break;
 				}

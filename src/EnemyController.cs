@@ -51,17 +51,16 @@ public class EnemyController
     /// <returns></returns>
     public string LevelJsonRead(string name)
     {
-        string path = "";
         // Level files are named "Level/level" plus the level number; a missing file throws at
         // .text.
-        path = Resources.Load<TextAsset>("Level/level" + name).text;
-        if (string.IsNullOrEmpty(path))
+        string json = Resources.Load<TextAsset>("Level/level" + name).text;
+        if (string.IsNullOrEmpty(json))
         {
             return null;
         }
         else
         {
-            return path;
+            return json;
         }
     }
     #endregion
@@ -69,7 +68,7 @@ public class EnemyController
     {
         // Endless mode (type 2) spawns from EndlessController instead, so no level map is loaded
         // here.
-        if (GameModel.Instance.Game_type == 2)
+        if (GameModel.Instance.Game_type == Constants.game_type_wujin)
         {
             return;
         }
@@ -81,25 +80,25 @@ public class EnemyController
 
     private IEnumerator LoadMap(string res)
     {
-        IDictionary jsonDic = LitJson.JsonMapper.ToObject(res) as IDictionary;
-        foreach (string str in jsonDic.Keys)
+        IDictionary jsonDic = LitJson.JsonMapper.ToObject(res);
+        foreach (string box_name in jsonDic.Keys)
         {
-            JsonData json = (JsonData)jsonDic[str];
+            JsonData json = (JsonData)jsonDic[box_name];
             List<Date> dataList = new List<Date>();
             for (int i = 0; i < json.Count; i++)
             {
 
-                JsonData key = json[i];
-                System.Object x = key["x"];
-                System.Object y = key["y"];
-                System.Object z = key["z"];
+                JsonData point = json[i];
+                System.Object x = point["x"];
+                System.Object y = point["y"];
+                System.Object z = point["z"];
                 Date da = new Date();
                 da.x = float.Parse(x.ToString());
                 da.y = float.Parse(y.ToString());
                 da.z = float.Parse(z.ToString());
                 dataList.Add(da);
             }
-            enemy_model.Enemy_pos_arr.Add(str, dataList);
+            enemy_model.Enemy_pos_arr.Add(box_name, dataList);
         }
         CreateEnmey(0, enemy_model.Enemy_pos_arr);
         // The attack mode is changed one frame after spawning, so it reaches soldiers created

@@ -22,7 +22,7 @@ public class GameModel {
 
 	public void InitData(){
 		//游戏状态初始化
-		game_status = 1;
+		game_status = Constants.game_status_init;
 	}
 
 	public int Game_status

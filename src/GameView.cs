@@ -14,7 +14,7 @@ public class GameView : MonoBehaviour {
 
 	//pause game click
 	public void PauseClick(){
-		game_model.Game_status = 4;
+		game_model.Game_status = Constants.game_status_pause;
 		EndlessModel.Instance.Is_begin = false;
 		PopupController.Instance.showWindowByName ("WinPause", new object[]{ false },null,null,true,()=>{Time.timeScale=0;});
 	}

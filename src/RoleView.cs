@@ -73,7 +73,6 @@ public class RoleView : MonoBehaviour
                 box = InfantryBox;
                 break;
             case "bigMan":
-                index = lv-1;
                 index = lv-1>4?4:lv-1;
                 item = BigManItem[index];
                 box = BigManBox;
@@ -120,13 +119,13 @@ public class RoleView : MonoBehaviour
         int soldiser_lv=0;
         if(isself){ // 是自己生成的生物
             // Single & on bools evaluates both sides; isself is already true in this branch.
-            if(GameData.Instance.LocalData.Is_support&isself && GameModel.Instance.Game_type ==1){// 如果是助战生物
+            if(GameData.Instance.LocalData.Is_support&isself && GameModel.Instance.Game_type == Constants.game_type_pass){// 如果是助战生物
                 soldiser_lv = GameData.Instance.GetAdvanceLv(130);
             }else{
                 soldiser_lv = GameData.Instance.PlayerData.Soldies_advace_lv;
             }
         }else{
-            if(GameModel.Instance.Game_type == 1){ // 是防守闯关，增加敌人的生成等级
+            if(GameModel.Instance.Game_type == Constants.game_type_pass){ // 是防守闯关，增加敌人的生成等级
                 // Level 0 or below falls into the final else and gets level 8.
                 if(LevelModel.Instance.Level>=1 &&LevelModel.Instance.Level<=9){ // 1-9
                     soldiser_lv=1;
@@ -145,7 +144,7 @@ public class RoleView : MonoBehaviour
                 }else{ // 1000 以后
                     soldiser_lv=8;
                 }
-            }else if(GameModel.Instance.Game_type==2){// 无尽模式
+            }else if(GameModel.Instance.Game_type==Constants.game_type_wujin){// 无尽模式
                 // Wave 0 falls into the final else and gets level 9; endless enemies start at
                 // level 2.
                 if(EndlessModel.Instance.Wave_count>=1 &&EndlessModel.Instance.Wave_count<=9){ // 1-9

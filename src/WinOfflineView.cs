@@ -10,7 +10,7 @@ public class WinOfflineView : BasePop
     public Text count;
 
     /// <summary>
-    /// Blocks a second claim while coins fly. It is cleared in J and on each show.
+    /// Blocks a second claim while coins fly. It is cleared in OnCoinFlyEnd and on each show.
     /// </summary>
     bool isPost = false;
 
@@ -19,7 +19,7 @@ public class WinOfflineView : BasePop
     /// <summary>
     /// Payout multiplier: 1 for a plain claim, 5 after the double button or a finished ad.
     /// </summary>
-    int time = 1;
+    int award_mul = 1;
 
 
 
@@ -27,7 +27,7 @@ public class WinOfflineView : BasePop
     {
         offline_coin = int.Parse(args[0].ToString());
 
-        time = 1;
+        award_mul = 1;
         isPost = false;
         initUI();
     }
@@ -52,19 +52,19 @@ public class WinOfflineView : BasePop
         isPost = true;
 
         // The event fires for the plain claim only.
-        if (time == 1) {
+        if (award_mul == 1) {
 
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_10002, "1");
 
 
         }
 
-        // Runs after the coin animation. It pays offline_coin * time, so 200 * 5 = 1000, then
+        // Runs after the coin animation. It pays offline_coin * award_mul, so 200 * 5 = 1000, then
         // closes.
-        void J()
+        void OnCoinFlyEnd()
         {
             isPost = false;
-            MoneyController.Instance.ChangeCoin(offline_coin * time);
+            MoneyController.Instance.ChangeCoin(offline_coin * award_mul);
 
 
             PopupController.Instance.hideWindowByName("WinOfflineView");
@@ -75,7 +75,7 @@ public class WinOfflineView : BasePop
 
 
 
-        MoneyController.Instance.MoneyFlyByCount(10, new Vector2(), 0,  J , MoneyModel.Instance.Main_coin_icon_pos);
+        MoneyController.Instance.MoneyFlyByCount(10, new Vector2(), 0,  OnCoinFlyEnd , MoneyModel.Instance.Main_coin_icon_pos);
     }
 
 
@@ -86,7 +86,7 @@ public class WinOfflineView : BasePop
             return;
         }
         // Must be set before OnGetBtnClick, which reads it for both the event and the payout.
-        time = 5;
+        award_mul = 5;
         OnGetBtnClick();
         WinTaskModel.Instance.saveAdTime();
     }
@@ -98,7 +98,7 @@ public class WinOfflineView : BasePop
         if (isover) { 
         
         
-            time = 5;
+            award_mul = 5;
             OnGetBtnClick();
             WinTaskModel.Instance.saveAdTime();
 

@@ -55,7 +55,7 @@ public class WinResultView : BasePop
         is_lock = false;
 
        
-        if (GameModel.Instance.Game_type == 1)  // 副本
+        if (GameModel.Instance.Game_type == Constants.game_type_pass)  // 副本
         {
             LevelBox.SetActive(true);
 
@@ -135,14 +135,14 @@ public class WinResultView : BasePop
             }
 
         }
-        else if (GameModel.Instance.Game_type == 2)  // 无尽
+        else if (GameModel.Instance.Game_type == Constants.game_type_wujin)  // 无尽
         {
             award_click_type = 0;
 
             // 数据处理
             int value = (int)Mathf.Ceil(EndlessModel.Instance.Total_des_count / 20f);
-            float ten = 10 * value;
-            award_count = EndlessModel.Instance.Total_des_count * ten;
+            float coin_per_kill = 10 * value;
+            award_count = EndlessModel.Instance.Total_des_count * coin_per_kill;
             award_txt.text = $"{award_count}";
 
 
@@ -238,7 +238,7 @@ public class WinResultView : BasePop
         {
             PopupController.Instance.hideWindowByName("WinResultView");
             // 进入下一关
-            if (GameModel.Instance.Game_type == 1)
+            if (GameModel.Instance.Game_type == Constants.game_type_pass)
             {
                 GameUiController.Instance.StartGame(LevelModel.Instance.Level + 1);
             }
@@ -258,7 +258,7 @@ public class WinResultView : BasePop
         {
             PopupController.Instance.hideWindowByName("WinResultView");
             //再次闯关
-            if (GameModel.Instance.Game_type == 1)
+            if (GameModel.Instance.Game_type == Constants.game_type_pass)
             {
                 GameUiController.Instance.StartGame(LevelModel.Instance.Level);
             }
