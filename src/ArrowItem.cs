@@ -28,7 +28,7 @@ public class ArrowItem : BaseBullet
 
     void Recover()
     {
-        status = 3;
+        status = Constants.bullet_des;
         trail_renderer.Clear();
         BulletController.Instance.RecoverArrow(gameObject);
     }

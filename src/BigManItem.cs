@@ -28,23 +28,23 @@ public class BigManItem : BaseSoldiers
     private void Update()
     {
         if (!is_active) return;
-        if (game_model.Game_status != 3)
+        if (game_model.Game_status != Constants.game_status_atk)
         {
             PlayAnim("Wait");
             return;
         }
         switch (status)
         {
-            case 1:
-                status = 2;
+            case Constants.role_status_create:
+                status = Constants.role_status_find;
                 break;
-            case 2:
+            case Constants.role_status_find:
                 FindAtkTarget();
                 break;
-            case 5:
+            case Constants.role_status_atk:
                 Atk();
                 break;
-            case 6:
+            case Constants.role_status_wait:
                 Wait();
                 break;
         }

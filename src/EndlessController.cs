@@ -51,30 +51,28 @@ public class EndlessController
         // WaveMaxCount.
         for (int i = 0; i < GameData.Instance.WaveMaxCount; i++)
         {
-            int wave = i;
             string res = LevelJsonRead(i + 1);
-            endless_model.Total_wave_date.Add(wave + 1, res);
+            endless_model.Total_wave_date.Add(i + 1, res);
         }
     }
 
     /// <summary>
     /// 根据关卡读取json
     /// </summary>
-    /// <param name="name">波</param>
+    /// <param name="wave">波</param>
     /// <returns></returns>
-    public string LevelJsonRead(int name)
+    public string LevelJsonRead(int wave)
     {
-        string path = "";
         // Resources.Load gives null for a missing file, so reading .text throws here before the
         // empty check runs.
-        path = Resources.Load<TextAsset>("Level/wave_" + name).text;
-        if (string.IsNullOrEmpty(path))
+        string json = Resources.Load<TextAsset>("Level/wave_" + wave).text;
+        if (string.IsNullOrEmpty(json))
         {
             return null;
         }
         else
         {
-            return path;
+            return json;
         }
     }
     #endregion
@@ -87,7 +85,7 @@ public class EndlessController
         
         // Game_type 1 is the level mode and spawns nothing here; every other type runs endless
         // waves starting at wave 1.
-        if (GameModel.Instance.Game_type == 1)
+        if (GameModel.Instance.Game_type == Constants.game_type_pass)
         {
             //关卡模式隐藏击杀框
             endless_view.killBox.SetActive(false);
@@ -137,24 +135,24 @@ public class EndlessController
         endless_model.Wave_date.Clear();
         // Each top-level JSON key names a spawn group, and its array holds the x, y and z points
         // where that group spawns.
-        IDictionary jsonDic = LitJson.JsonMapper.ToObject(endless_model.Total_wave_date[wave]) as IDictionary;
-        foreach (string str in jsonDic.Keys)
+        IDictionary jsonDic = LitJson.JsonMapper.ToObject(endless_model.Total_wave_date[wave]);
+        foreach (string boxName in jsonDic.Keys)
         {
-            LitJson.JsonData json = (LitJson.JsonData)jsonDic[str];
+            LitJson.JsonData json = (LitJson.JsonData)jsonDic[boxName];
             List<Date> dataList = new List<Date>();
             for (int i = 0; i < json.Count; i++)
             {
-                LitJson.JsonData key = json[i];
-                System.Object x = key["x"];
-                System.Object y = key["y"];
-                System.Object z = key["z"];
+                LitJson.JsonData point = json[i];
+                System.Object x = point["x"];
+                System.Object y = point["y"];
+                System.Object z = point["z"];
                 Date da = new Date();
                 da.x = float.Parse(x.ToString());
                 da.y = float.Parse(y.ToString());
                 da.z = float.Parse(z.ToString());
                 dataList.Add(da);
             }
-            endless_model.Wave_date.Add(str, dataList);
+            endless_model.Wave_date.Add(boxName, dataList);
         }
         // Endless waves are shifted 20 units along z compared with the positions in the file;
         // level maps use 0.

@@ -23,22 +23,22 @@ public class EvilItem : BaseSoldiers
 	{
 		if (this.is_active)
 		{
-			if (!(this.game_model.Game_status != 3))
+			if (this.game_model.Game_status == Constants.game_status_atk)
 			{
 				switch (this.status)
 				{
-				case 1:
-					this.status = 2;
+				case Constants.role_status_create:
+					this.status = Constants.role_status_find;
 					break;
-				case 2:
+				case Constants.role_status_find:
 					this.FindAtkTarget();
 					break;
-				case 5:
+				case Constants.role_status_atk:
 					// The first argument is true here, as it is for the dragon, ultraman and
 					// wooden horse.
 					this.BossAtk(true, (float)this.atk_speed);
 					break;
-				case 6:
+				case Constants.role_status_wait:
 					this.Wait();
 					break;
 				}
