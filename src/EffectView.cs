@@ -253,17 +253,17 @@ public class EffectView : MonoBehaviour
                 parent = jinjiBox;
                 break;
         }
-        GameObject shoujiObj = NodePool.instance.getObj(objName, effect);
-        shoujiObj.transform.SetParent(parent.transform);
-        shoujiObj.name = objName;
-        shoujiObj.transform.position = pos;
-        shoujiObj.GetComponent<ParticleSystem>().Stop();
-        shoujiObj.GetComponent<ParticleSystem>().Play();
-        if (shoujiObj.GetComponent<EffectItem>() == null)
+        GameObject effectObj = NodePool.instance.getObj(objName, effect);
+        effectObj.transform.SetParent(parent.transform);
+        effectObj.name = objName;
+        effectObj.transform.position = pos;
+        effectObj.GetComponent<ParticleSystem>().Stop();
+        effectObj.GetComponent<ParticleSystem>().Play();
+        if (effectObj.GetComponent<EffectItem>() == null)
         {
-            shoujiObj.AddComponent<EffectItem>();
+            effectObj.AddComponent<EffectItem>();
         }
-        shoujiObj.GetComponent<EffectItem>().init(objName);
+        effectObj.GetComponent<EffectItem>().init(objName);
     }
 
     /// <summary>

@@ -58,29 +58,29 @@ public class VortexItem : MonoBehaviour
 	{
 		if (collider.gameObject.layer == 13)
 		{
-			BaseSoldiers component = collider.gameObject.GetComponent<BaseSoldiers>();
+			BaseSoldiers soldier = collider.gameObject.GetComponent<BaseSoldiers>();
 			if (this.type == 0)
 			{
 				// Type 0 passes -1, the same value the meteor uses. Type 1 passes 8.
-				component.BaseBeAtk(-1f, 1);
+				soldier.BaseBeAtk(-1f, 1);
 			}
 			else
 			{
-				component.BaseBeAtk(8f, 1);
+				soldier.BaseBeAtk(8f, 1);
 			}
 			// These heavy units take the damage but are not knocked back. A new heavy unit needs
 			// its obj_name added here and below.
-			if (!(component.obj_name == "bigMan") && !(component.obj_name == "dragon") && !(component.obj_name == "ultraman") && !(component.obj_name == "role_woodenHorse") && !(component.obj_name == "role_evil") && !(component.obj_name == "robot") && !(component.obj_name == "role_giantGod"))
+			if (!(soldier.obj_name == "bigMan") && !(soldier.obj_name == "dragon") && !(soldier.obj_name == "ultraman") && !(soldier.obj_name == "role_woodenHorse") && !(soldier.obj_name == "role_evil") && !(soldier.obj_name == "robot") && !(soldier.obj_name == "role_giantGod"))
 			{
-				component.AddForce(collider.gameObject.transform.localPosition + Vector3.up * 3f, 0.8f);
+				soldier.AddForce(collider.gameObject.transform.localPosition + Vector3.up * 3f, 0.8f);
 			}
 		}
 		else if (collider.gameObject.layer == 9)
 		{
-			BaseSoldiers component2 = collider.gameObject.GetComponent<BaseSoldiers>();
-			if (!(component2.obj_name == "bigMan") && !(component2.obj_name == "dragon") && !(component2.obj_name == "ultraman") && !(component2.obj_name == "role_woodenHorse") && !(component2.obj_name == "role_evil") && !(component2.obj_name == "robot") && !(component2.obj_name == "role_giantGod"))
+			BaseSoldiers soldier = collider.gameObject.GetComponent<BaseSoldiers>();
+			if (!(soldier.obj_name == "bigMan") && !(soldier.obj_name == "dragon") && !(soldier.obj_name == "ultraman") && !(soldier.obj_name == "role_woodenHorse") && !(soldier.obj_name == "role_evil") && !(soldier.obj_name == "robot") && !(soldier.obj_name == "role_giantGod"))
 			{
-				component2.AddForce(collider.gameObject.transform.localPosition + Vector3.up * 3f, 0.8f);
+				soldier.AddForce(collider.gameObject.transform.localPosition + Vector3.up * 3f, 0.8f);
 			}
 		}
 		else if (collider.gameObject.layer == 11)

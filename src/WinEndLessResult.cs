@@ -80,15 +80,15 @@ public class WinEndLessResult : BasePop
         useSkillText.text = "使用技能:" + useSkillCount + "次";
         skillDefeatText.text = "技能击杀:" +skillDefeatCount + "名";
 
-        string str = percentCount+"%";
+        string percentText = percentCount+"%";
 
-        string str1= "<color=#F8F8F8><size=50>击败</size></color>";
+        string beatText= "<color=#F8F8F8><size=50>击败</size></color>";
 
-        string str2 = "<color=#ffdc30><size=65>" + str + "</size></color>";
+        string coloredPercent = "<color=#ffdc30><size=65>" + percentText + "</size></color>";
 
-        string str3= "<color=#F8F8F8><size=50>的玩家</size></color>";
+        string playersText= "<color=#F8F8F8><size=50>的玩家</size></color>";
 
-        defeatPercent.text = str1+ str2+ str3;
+        defeatPercent.text = beatText+ coloredPercent+ playersText;
 
         rewardCountText.text = rewardCount+"";
         recond.SetActive(isrecond);

@@ -39,16 +39,16 @@ public class WinGetMonsterView : BasePop
 
         iconDic = dict;
 
-        List<string> nameList_1 = new List<string>();
+        List<string> names = new List<string>();
 
-        nameList_1.Add("深渊巨龙");
-        nameList_1.Add("凹凸曼");
-        nameList_1.Add("特落叶木马");
-        nameList_1.Add("炼金机械人");
-        nameList_1.Add("邪恶小魅魔");
-        nameList_1.Add("远古巨神兵");
+        names.Add("深渊巨龙");
+        names.Add("凹凸曼");
+        names.Add("特落叶木马");
+        names.Add("炼金机械人");
+        names.Add("邪恶小魅魔");
+        names.Add("远古巨神兵");
 
-        nameList = nameList_1;
+        nameList = names;
 
 
 
@@ -71,12 +71,12 @@ public class WinGetMonsterView : BasePop
         closeBtn.SetActive(false);
 
         // Throws for any id outside 5001–5006.
-        int index2 = iconDic[index];
+        int position = iconDic[index];
 
-        icon.sprite = iconArr[index2];
+        icon.sprite = iconArr[position];
 
 
-        nameText.text = nameList[index2];
+        nameText.text = nameList[position];
         CloseDelayShow();
 
     }

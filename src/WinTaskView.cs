@@ -90,8 +90,8 @@ public class WinTaskView : BasePop
 
             dayText.text = $"第{WinSignModel.Instance.winSignData.Data[i].Day}天";
             // Any state other than "0" shows the done mark.
-            bool isNotSign = WinSignModel.Instance.winSignData.Data[i].State != "0";
-            isAchive.SetActive(isNotSign);
+            bool isSigned = WinSignModel.Instance.winSignData.Data[i].State != "0";
+            isAchive.SetActive(isSigned);
             obj.GetComponent<Button>().interactable = isNow && isNotAchive;
         }
 
