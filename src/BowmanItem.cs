@@ -18,7 +18,7 @@ public class BowmanItem : BaseSoldiers
 		this.atk = AtkAndBloodData.Bowman_atk[this.Soldies_advace_lv - 1];
 		this.now_hp = AtkAndBloodData.Bowman_blood[this.Soldies_advace_lv - 1];
 		// The bowman starts in status 5 and skips the target search the other soldiers do.
-		this.status = 5;
+		this.status = Constants.role_status_atk;
 		this.move_type = "ground";
 		this.is_active = true;
 		// Above bottom_z the bowman first walks 20 units toward lower z.
@@ -33,23 +33,23 @@ public class BowmanItem : BaseSoldiers
 	{
 		if (this.is_active)
 		{
-			if (!(this.game_model.Game_status != 3))
+			if (this.game_model.Game_status == Constants.game_status_atk)
 			{
 				switch (this.status)
 				{
-				case 5:
+				case Constants.role_status_atk:
 					this.CheckAtk();
 					break;
-				case 1:
-					this.status = 5;
+				case Constants.role_status_create:
+					this.status = Constants.role_status_atk;
 					break;
-				case 2:
+				case Constants.role_status_find:
 					this.CheckAtk();
 					break;
-				case 3:
+				case Constants.role_status_move:
 					this.CheckAtk();
 					break;
-				case 6:
+				case Constants.role_status_wait:
 					this.Wait();
 					break;
 				}
@@ -110,10 +110,10 @@ public class BowmanItem : BaseSoldiers
 			// gone, the last aim point is kept.
 			this.target_pos = this.target.transform.position + new Vector3(0f, 1f, 0f);
 		}
-		GameObject gameObject = BulletController.Instance.createArrow();
-		gameObject.GetComponent<ArrowItem>().Init(this.target, this.atk, this.Attack_type, this.is_Self);
-		gameObject.transform.position = base.transform.position + new Vector3(0f, 1.5f, 0f);
-		this.Bezier_Creat(gameObject.transform, gameObject.transform.position, this.target_pos);
+		GameObject arrow = BulletController.Instance.createArrow();
+		arrow.GetComponent<ArrowItem>().Init(this.target, this.atk, this.Attack_type, this.is_Self);
+		arrow.transform.position = base.transform.position + new Vector3(0f, 1.5f, 0f);
+		this.Bezier_Creat(arrow.transform, arrow.transform.position, this.target_pos);
 	}
 
 	private void Bezier_Creat(Transform bullet, Vector3 begin_pos, Vector3 end_pos)
@@ -122,7 +122,7 @@ public class BowmanItem : BaseSoldiers
 		{
 			end_pos = this.target.transform.position + new Vector3(0f, 1f, 0f);
 		}
-		List<Vector3> list = new List<Vector3>();
+		List<Vector3> points = new List<Vector3>();
 		// The control point is a quarter of the way along in x and z, and its height is 2.5 times
 		// the sum of the end heights. Ends at y=1.5 and y=1 give a peak control point at 6.25.
 		float x = begin_pos.x + (end_pos.x - begin_pos.x) * 0.25f;
@@ -136,10 +136,10 @@ public class BowmanItem : BaseSoldiers
 		{
 			// Sample t = 1/12 through 12/12. The start point is left out because the arrow is
 			// already there.
-			Vector3 item = Util.BezierMath2(begin_pos, p, end_pos, (float)i * 0.083333336f);
-			list.Add(item);
+			Vector3 point = Util.BezierMath2(begin_pos, p, end_pos, (float)i * 0.083333336f);
+			points.Add(point);
 		}
-		this.Bezier_Move(list, bullet, time, 0);
+		this.Bezier_Move(points, bullet, time, 0);
 	}
 
 	private void Bezier_Move(List<Vector3> points, Transform bullet, float time, int i = 0)
@@ -151,13 +151,12 @@ public class BowmanItem : BaseSoldiers
 		}
 		else
 		{
-			Vector3 vector = points[i];
+			Vector3 point = points[i];
 			// Each tween chains the next one when it completes, so the points are visited in
 			// order.
-			bullet.DOMove(vector, time, false).OnComplete(delegate
+			bullet.DOMove(point, time, false).OnComplete(delegate
 			{
-				int num = i;
-				i = num + 1;
+				i++;
 				this.Bezier_Move(points, bullet, time, i);
 			});
 		}

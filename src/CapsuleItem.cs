@@ -23,7 +23,7 @@ public class CapsuleItem : BaseSoldiers
 		{
 			// When not in play, the capsule stays in the wait pose and does not move or check the
 			// bottom.
-			if (this.game_model.Game_status != 3)
+			if (this.game_model.Game_status != Constants.game_status_atk)
 			{
 				this.PlayAnim("Wait");
 			}
@@ -31,17 +31,17 @@ public class CapsuleItem : BaseSoldiers
 			{
 				switch (this.status)
 				{
-				case 1:
-					this.status = 2;
+				case Constants.role_status_create:
+					this.status = Constants.role_status_find;
 					break;
-				case 2:
+				case Constants.role_status_find:
 					this.FindAtkTarget();
 					break;
-				case 5:
+				case Constants.role_status_atk:
 					// Uses Atk, while the heavier units use BossAtk.
 					this.Atk();
 					break;
-				case 6:
+				case Constants.role_status_wait:
 					this.Wait();
 					break;
 				}

@@ -59,10 +59,10 @@ public class CpsSdkModel
         data.Add("ts", ts);
 
         //获得数据排序后数据md5
-        string key = MyMD5.GenerateMD5(dataSort(data) + appKey);
+        string sign = MyMD5.GenerateMD5(dataSort(data) + appKey);
 
         // The sign is added after hashing, so it is not part of its own signature.
-        data.Add("sign", key);
+        data.Add("sign", sign);
 
         // 调接口
         NetModel.Instance.WebApplication.PostData(url_, JsonConvert.SerializeObject(data), (bool result, string res) =>
@@ -96,12 +96,12 @@ public class CpsSdkModel
         string dataSortStr = dataSort(data) + appKey;
         // The sign is the MD5 of the values in sorted key order followed by the app key, e.g. the
         // values of device_id, event_key, gid, params, ts.
-        string key1 = MyMD5.GenerateMD5(dataSortStr);
+        string sign = MyMD5.GenerateMD5(dataSortStr);
 
         // The sign is added after hashing, so the server must drop it before it rebuilds the hash.
-        data.Add("sign", key1);
+        data.Add("sign", sign);
 
-        Debug.Log("###埋点Sign：" + key1);
+        Debug.Log("###埋点Sign：" + sign);
         Debug.Log("###埋点请求url：" + url_);
         Debug.Log("###埋点参数：" + JsonConvert.SerializeObject(data));
 

@@ -50,7 +50,7 @@ public class EndlessView : MonoBehaviour
         //无尽模式120秒才可以开始看视频额
         if (endless_model.AdTime > 120)
         {
-            GameModel.Instance.Game_status = 4;
+            GameModel.Instance.Game_status = Constants.game_status_pause;
             EndlessModel.Instance.Is_begin = false;
             PopupController.Instance.showWindowByName("WinPause", new object[] { false }, null, null, true, delegate
             {

@@ -63,7 +63,7 @@ public class FortView : MonoBehaviour {
 		//敌方主塔每第二十个关卡才会出现
 
 
-		if((LevelModel.Instance.Level % 20 == 0) && (GameModel.Instance.Game_type!=2)){
+		if((LevelModel.Instance.Level % 20 == 0) && (GameModel.Instance.Game_type!=Constants.game_type_wujin)){
 			FortModel.Instance.GameEnemyFort.SetActive (true);
 			enemy_fort_prog.gameObject.SetActive (true);
 		}else{

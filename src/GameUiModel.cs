@@ -74,15 +74,15 @@ public class GameUiModel {
 			{
 				PlayerPrefs.SetInt("isClickUpgradebflbh",0);
 			}
-			int lv = PlayerPrefs.GetInt ("isClickUpgradebflbh");
-			isClickUpgrade = lv == 0 ? false : true;
+			int clicked = PlayerPrefs.GetInt ("isClickUpgradebflbh");
+			isClickUpgrade = clicked == 0 ? false : true;
 			return isClickUpgrade; 
 		} 
 		set
 		{ 
 			isClickUpgrade = value;
-			int lv = isClickUpgrade == false ? 0 : 1;
-			PlayerPrefs.SetInt ("isClickUpgradebflbh", lv);
+			int clicked = isClickUpgrade == false ? 0 : 1;
+			PlayerPrefs.SetInt ("isClickUpgradebflbh", clicked);
 		}
 	}
 
@@ -94,15 +94,15 @@ public class GameUiModel {
 			{
 				PlayerPrefs.SetInt("isClickEndLessbflbh",0);
 			}
-			int lv = PlayerPrefs.GetInt ("isClickEndLessbflbh");
-			isClickEndLess = lv == 0 ? false : true;
+			int clicked = PlayerPrefs.GetInt ("isClickEndLessbflbh");
+			isClickEndLess = clicked == 0 ? false : true;
 			return isClickEndLess; 
 		} 
 		set
 		{ 
 			isClickEndLess = value;
-			int lv = isClickEndLess == false ? 0 : 1;
-			PlayerPrefs.SetInt ("isClickEndLessbflbh", lv);
+			int clicked = isClickEndLess == false ? 0 : 1;
+			PlayerPrefs.SetInt ("isClickEndLessbflbh", clicked);
 		}
 	}
 
@@ -114,15 +114,15 @@ public class GameUiModel {
 			{
 				PlayerPrefs.SetInt("isClickStartbflbh",0);
 			}
-			int lv = PlayerPrefs.GetInt ("isClickStartbflbh");
-			isClickStart = lv == 0 ? false : true;
+			int clicked = PlayerPrefs.GetInt ("isClickStartbflbh");
+			isClickStart = clicked == 0 ? false : true;
 			return isClickStart; 
 		} 
 		set
 		{ 
 			isClickStart = value;
-			int lv = isClickStart == false ? 0 : 1;
-			PlayerPrefs.SetInt ("isClickStartbflbh", lv);
+			int clicked = isClickStart == false ? 0 : 1;
+			PlayerPrefs.SetInt ("isClickStartbflbh", clicked);
 		}
 	}
 }

@@ -28,7 +28,7 @@ public class NodePool : MonoBehaviour
     /// <returns></returns>
     public GameObject getObj(string name, GameObject obj)
     {
-        GameObject t = null;
+        GameObject node = null;
         if (!obj_pool.ContainsKey(name))
         {
             obj_pool.Add(name, new GameList<GameObject>());
@@ -39,18 +39,18 @@ public class NodePool : MonoBehaviour
 
         if (nums > 0)
         {
-            t = obj_pool[name][nums - 1];
+            node = obj_pool[name][nums - 1];
             obj_pool[name].RemoveAt(nums - 1);
         }
         else
         {
             // The clone keeps the prefab's active state until the SetActive below, so a prefab
             // saved inactive still comes back visible.
-            t = GameObject.Instantiate(obj);
+            node = GameObject.Instantiate(obj);
             
         }
-        t.SetActive(true);
-        return t;
+        node.SetActive(true);
+        return node;
     }
     /// <summary>
     /// 返回节点

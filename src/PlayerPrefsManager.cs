@@ -16,14 +16,14 @@ public class PlayerPrefsManager
     /// <summary>
     /// Every key gets this suffix, so data saved under another suffix value is not visible.
     /// </summary>
-    static string name = "test";
+    static string keySuffix = "test";
     /// <summary>
     /// type picks the storage slot: 1 = int, 2 = float, 3 = string. It has to match the type used
     /// in SetPlayerPrefs, or the wrong slot is read.
     /// </summary>
     public static T GetPlayerPrefs<T>(string key, int type = 1, bool isChange = false)  
     {
-        key += name;
+        key += keySuffix;
         T value;
         if (!PlayerPrefs.HasKey(key))
         {
@@ -59,23 +59,23 @@ public class PlayerPrefsManager
     }
     public static void SetPlayerPrefs<T>(string key, T value, int type = 1, bool isChange = false)
     {
-        key += name;
+        key += keySuffix;
         if (type == 1)
         {
             // The conversion can throw for values that do not fit, for example a float too large
             // for int.
-            int value1 = (int)System.Convert.ChangeType(value, typeof(int));
-            PlayerPrefs.SetInt(key, value1);
+            int intValue = (int)System.Convert.ChangeType(value, typeof(int));
+            PlayerPrefs.SetInt(key, intValue);
         }
         else if (type == 2)
         {
-            float value1 = (float)System.Convert.ChangeType(value, typeof(float));
-            PlayerPrefs.SetFloat(key, value1);
+            float floatValue = (float)System.Convert.ChangeType(value, typeof(float));
+            PlayerPrefs.SetFloat(key, floatValue);
         }
         else if (type == 3)
         {
-            string value1 = (string)System.Convert.ChangeType(value, typeof(string));
-            PlayerPrefs.SetString(key, value1);
+            string stringValue = (string)System.Convert.ChangeType(value, typeof(string));
+            PlayerPrefs.SetString(key, stringValue);
           
         }
         else
@@ -85,7 +85,7 @@ public class PlayerPrefsManager
     }
     public static void ClearPlayerPrefs(string key)
     {
-        key += name;
+        key += keySuffix;
         PlayerPrefs.DeleteKey(key);
     }
     public static void ClearAllPlayerPrefs()

@@ -22,21 +22,21 @@ public class RobotItem : BaseSoldiers
 	{
 		if (this.is_active)
 		{
-			if (!(this.game_model.Game_status != 3))
+			if (this.game_model.Game_status == Constants.game_status_atk)
 			{
 				switch (this.status)
 				{
-				case 1:
-					this.status = 2;
+				case Constants.role_status_create:
+					this.status = Constants.role_status_find;
 					break;
-				case 2:
+				case Constants.role_status_find:
 					this.FindAtkTarget();
 					break;
-				case 5:
+				case Constants.role_status_atk:
 					// Same BossAtk call as the giant god, with the flag false.
 					this.BossAtk(false, (float)this.atk_speed);
 					break;
-				case 6:
+				case Constants.role_status_wait:
 					this.Wait();
 					break;
 				}

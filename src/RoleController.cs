@@ -288,7 +288,7 @@ public class RoleController
             role_model.Other_role_list["all"].Remove(obj);
             // In game type 1, clearing every enemy wins the level, except on levels divisible by
             // 20, where units instead turn on the boss tower.
-            if(role_model.Other_role_list["all"].Count <=0&&GameModel.Instance.Game_type == 1){
+            if(role_model.Other_role_list["all"].Count <=0&&GameModel.Instance.Game_type == Constants.game_type_pass){
                 if(LevelModel.Instance.Level % 20 ==0){ // 开始攻打最后一个boss塔
                     ChanegAttackType("Attack_fort");
                 }else{ // 游戏胜利
@@ -363,13 +363,13 @@ public class RoleController
         for(int i=0;i<check_list.Length;i++){
             string key = check_list[i];
             if(get_list.ContainsKey(key)){
-                GameList<GameObject> p= get_list[key];
+                GameList<GameObject> role_list= get_list[key];
                 // Start value larger than any field distance so the first allowed unit always
                 // wins.
                 float min_dis = 10000000f; // 保存最短距离
                 GameObject min_dis_obj = null; // 保存最短距离的物体
-                for(int j=0;j<p.Count;j++){
-                    GameObject obj = p[j];
+                for(int j=0;j<role_list.Count;j++){
+                    GameObject obj = role_list[j];
                     float check_dis = Util.CountDis(self_pos,obj.transform.position); // 距离
                     string check_move_type = obj.GetComponent<BaseSoldiers>().move_type; // 移动状态
                     if(min_dis>check_dis && System.Array.IndexOf(move_type,check_move_type)!=-1){
@@ -398,17 +398,17 @@ public class RoleController
         for(int i=0;i<check_list.Length;i++){
             string key = check_list[i];
             if(get_list.ContainsKey(key)){
-                GameList<GameObject> p= get_list[key];
-                GameObject min_dis_obj = null; // 保存选中的物体
+                GameList<GameObject> role_list= get_list[key];
+                GameObject chosen_obj = null; // 保存选中的物体
                 // Drawn once before the loop, so the loop picks the same unit every pass; an empty
                 // list skips the loop and leaves the choice null.
-                int rand_int =Util.CountRoundRandom(0,p.Count); // 随机值
-                for(int j=0;j<p.Count;j++){
-                    GameObject obj = p[rand_int];
-                    min_dis_obj = obj;
+                int rand_int =Util.CountRoundRandom(0,role_list.Count); // 随机值
+                for(int j=0;j<role_list.Count;j++){
+                    GameObject obj = role_list[rand_int];
+                    chosen_obj = obj;
                 }
-                if(min_dis_obj!=null){
-                    return min_dis_obj;
+                if(chosen_obj!=null){
+                    return chosen_obj;
                 }
             }
         }

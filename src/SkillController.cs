@@ -77,9 +77,9 @@ public class SkillController
             skill_model.Vortex_is_use = true; // 设置为技能可使用
             // 生成粒子
             int count = GameData.Instance.PlayerData.Soldies_advace_lv-1+3; // 求出生成的个数
-            float f_count = skill_model.Vortex_del_dis/(count+2); // 求出间隔
+            float gap = skill_model.Vortex_del_dis/(count+2); // 求出间隔
             for(int i=0;i<count;i++){ // 依次创建指定个数的粒子
-                Vector3 f_position  = skill_model.Vortex_end_pos + new Vector3(f_count*(i+1),0,0);
+                Vector3 f_position  = skill_model.Vortex_end_pos + new Vector3(gap*(i+1),0,0);
                 // Each type 1 call resets the bar, so after the first call is_use is already false
                 // again.
                 ShowVortex(1,skill_model.Vortex_create_pos,Screen.width/3,f_position);
@@ -209,8 +209,8 @@ public class SkillController
             skill_model.Meteorite_is_use = false;
             return;
         }else{
-            int rank = UnityEngine.Random.Range(0,get_role_list.Count);
-            GameObject get_obj = get_role_list[rank];
+            int rand_index = UnityEngine.Random.Range(0,get_role_list.Count);
+            GameObject get_obj = get_role_list[rand_index];
             // Dropped to y 0 so the meteor lands at ground level under the unit.
             Vector3 get_vt = new Vector3(get_obj.transform.position.x,0,get_obj.transform.position.z);
             ShowMeteorite(1,get_vt,Screen.width/4*3);

@@ -24,21 +24,21 @@ public class UltramanItem : BaseSoldiers
 	{
 		if (this.is_active)
 		{
-			if (!(this.game_model.Game_status != 3))
+			if (this.game_model.Game_status == Constants.game_status_atk)
 			{
 				switch (this.status)
 				{
-				case 1:
-					this.status = 2;
+				case Constants.role_status_create:
+					this.status = Constants.role_status_find;
 					break;
-				case 2:
+				case Constants.role_status_find:
 					this.FindAtkTarget();
 					break;
-				case 5:
+				case Constants.role_status_atk:
 					// Attacks with the flag true, like the dragon and wooden horse.
 					this.BossAtk(true, (float)this.atk_speed);
 					break;
-				case 6:
+				case Constants.role_status_wait:
 					this.Wait();
 					break;
 				}

@@ -302,22 +302,22 @@ public class WinCommonResult:BasePop
         }
        
 
-        GameObject node1 = iconParent.transform.GetChild(GameData.Instance.BossData[firstBossId.ToString()].Lock_prog-1).gameObject;
-        node1.SetActive(true);
-        node1.transform.localScale = new Vector3(0,0,0);
+        GameObject piece = iconParent.transform.GetChild(GameData.Instance.BossData[firstBossId.ToString()].Lock_prog-1).gameObject;
+        piece.SetActive(true);
+        piece.transform.localScale = new Vector3(0,0,0);
         // The piece starts invisible and at zero scale, then fades and grows in.
-        node1.GetComponent<Image>().color = new Color(1, 1, 1, 0);
-        float nodeStrX = node1.transform.localPosition.x;
-        float nodeStrY = node1.transform.localPosition.y;
+        piece.GetComponent<Image>().color = new Color(1, 1, 1, 0);
+        float nodeStrX = piece.transform.localPosition.x;
+        float nodeStrY = piece.transform.localPosition.y;
 
         // Timeline: move to the centre while scaling to 1.3 and fading in over 0.8 s, hold for 0.5
         // s, then move back and shrink to 1 between 1.3 s and 1.8 s. After that the bones
         // animation plays and the buttons appear.
-        DOTween.Sequence().Append(node1.transform.DOLocalMove(new Vector3(0, 0, 0),0.8f)).SetEase(Ease.Linear).
-            Insert(0, node1.transform.DOScale(new Vector3(1.3f,1.3f,1.3f),0.8f)).SetEase(Ease.Linear).
-            Insert(0, node1.transform.GetComponent<Image>().DOFade(1, 0.8f)).SetEase(Ease.Linear).AppendInterval(0.5f).
-            Append(node1.transform.DOLocalMove(new Vector3(nodeStrX, nodeStrY, 0), 0.5f)).SetEase(Ease.Linear).
-            Insert(1.3f, node1.transform.DOScale(new Vector3(1, 1, 1), 0.5f)).SetEase(Ease.Linear).AppendCallback(() =>
+        DOTween.Sequence().Append(piece.transform.DOLocalMove(new Vector3(0, 0, 0),0.8f)).SetEase(Ease.Linear).
+            Insert(0, piece.transform.DOScale(new Vector3(1.3f,1.3f,1.3f),0.8f)).SetEase(Ease.Linear).
+            Insert(0, piece.transform.GetComponent<Image>().DOFade(1, 0.8f)).SetEase(Ease.Linear).AppendInterval(0.5f).
+            Append(piece.transform.DOLocalMove(new Vector3(nodeStrX, nodeStrY, 0), 0.5f)).SetEase(Ease.Linear).
+            Insert(1.3f, piece.transform.DOScale(new Vector3(1, 1, 1), 0.5f)).SetEase(Ease.Linear).AppendCallback(() =>
             {
                 drag.SetActive(true);
                 

@@ -72,7 +72,7 @@ public class WinPause : BasePop
         if (GameData.Instance.LocalData.GameIsStart == false)
         {
 
-            GameModel.Instance.Game_status = 2;
+            GameModel.Instance.Game_status = Constants.game_status_draw;
             OnCloseBtnClick();
 
         }
@@ -82,12 +82,12 @@ public class WinPause : BasePop
             // Every exit path puts timeScale back to 1, so the pause never stays in effect.
             Time.timeScale = 1;
 
-            GameModel.Instance.Game_status = 3;
+            GameModel.Instance.Game_status = Constants.game_status_atk;
 
            
 
            
-            if (GameModel.Instance.Game_type == 2) {
+            if (GameModel.Instance.Game_type == Constants.game_type_wujin) {
 
                 EndlessModel.Instance.Is_begin = true;
 
@@ -134,7 +134,7 @@ public class WinPause : BasePop
         GameData.Instance.LocalData.IsToMain = true;
         CancelInvoke("BeginGame");
         // Home and retry both set status 5 before the next screen or game begins.
-        GameModel.Instance.Game_status = 5;
+        GameModel.Instance.Game_status = Constants.game_status_over;
         GameUiController.Instance.BackHome();
     }
 
@@ -144,15 +144,15 @@ public class WinPause : BasePop
         EndlessModel.Instance.Is_begin = false;
         Time.timeScale = 1;
         PopupController.Instance.hideWindowByName("WinPause");
-        GameModel.Instance.Game_status = 5;
+        GameModel.Instance.Game_status = Constants.game_status_over;
 
         // Type 2 restarts endless mode and type 1 restarts LevelModel's level. Any other type only
         // closes.
-        if (GameModel.Instance.Game_type == 2) {
+        if (GameModel.Instance.Game_type == Constants.game_type_wujin) {
 
             GameUiController.Instance.EndlessClick();
         }
-        else if (GameModel.Instance.Game_type == 1)
+        else if (GameModel.Instance.Game_type == Constants.game_type_pass)
         {
 
             GameUiController.Instance.StartGame(LevelModel.Instance.Level);

@@ -54,9 +54,9 @@ public class WinTaskItem : MonoBehaviour
         des.text = detail;
 
         // Progress is capped at count. Example: 7 of 5 shows 5/5 and a full slider.
-        int count2 = passCount >= count ? count : passCount;
-        progress.text = $"{count2}/{count}";
-        slider.value = (float)count2 / (float)count;
+        int doneCount = passCount >= count ? count : passCount;
+        progress.text = $"{doneCount}/{count}";
+        slider.value = (float)doneCount / (float)count;
 
         // Status 2 (claimed) disables the button and hides the whole row. Status 0 means go and
         // status 1 means claim.
