@@ -20,7 +20,7 @@ public class BaseBullet : MonoBehaviour
     /// </summary>
     public void InitData()
     {
-        status = 1;
+        status = Constants.bullet_move;
     }
 
     private void Update()

@@ -45,7 +45,7 @@ public class GameController {
 		// While IsThird is set, a win is accepted before the countdown has reached status 3;
 		// otherwise a win only counts during play.
 		if (!GameData.Instance.LocalData.IsThird) {
-			if(game_model.Game_status!=3){
+			if(game_model.Game_status!=Constants.game_status_atk){
 				return;
 			}
 		}
@@ -54,13 +54,13 @@ public class GameController {
 
 		EndlessModel.Instance.Is_begin = false;
 		// Status 5 marks the round as over, so a later GameWin or GameFail call returns early.
-		game_model.Game_status = 5;
-		if(GameModel.Instance.Game_type == 1)
+		game_model.Game_status = Constants.game_status_over;
+		if(GameModel.Instance.Game_type == Constants.game_type_pass)
 		{
 			// A normal win shows fireworks rather than a result window here.
 			EffectControl.Instance.CreateFirework (true);
 		}
-		else if(GameModel.Instance.Game_type == 2)
+		else if(GameModel.Instance.Game_type == Constants.game_type_wujin)
 		{
 			PopupController.Instance.showWindowByName ("WinEndLessResult",null,null,null,true);
 		}
@@ -68,20 +68,20 @@ public class GameController {
 
 	//游戏失败逻辑
 	public void GameFail(){
-		if(game_model.Game_status!=3){
+		if(game_model.Game_status!=Constants.game_status_atk){
 			return;
 		}
 
 		Debug.Log ("游戏失败");
 
 		EndlessModel.Instance.Is_begin = false;
-		game_model.Game_status = 5;
+		game_model.Game_status = Constants.game_status_over;
 
-		if(GameModel.Instance.Game_type == 1)
+		if(GameModel.Instance.Game_type == Constants.game_type_pass)
 		{
 			PopupController.Instance.showWindowByName ("WinCommonResult",new object[]{false},null,null,true);
 		}
-		else if(GameModel.Instance.Game_type == 2)
+		else if(GameModel.Instance.Game_type == Constants.game_type_wujin)
 		{
 			PopupController.Instance.showWindowByName ("WinEndLessResult",null,null,null,true);
 		}

@@ -61,7 +61,7 @@ public class GameUiView : MonoBehaviour {
 	//调用update方法
 	void Update()
 	{
-		if (game_model.Game_status != 2 && game_model.Game_status != 3) {
+		if (game_model.Game_status != Constants.game_status_draw && game_model.Game_status != Constants.game_status_atk) {
 			return;
 		}
 		gameui_control.Update ();
@@ -74,7 +74,7 @@ public class GameUiView : MonoBehaviour {
 
         int level = GameData.Instance.PlayerData.Level;
 
-		game_model.Game_type = 1;
+		game_model.Game_type = Constants.game_type_pass;
 		StartGame (level);
 	}
 
@@ -92,7 +92,7 @@ public class GameUiView : MonoBehaviour {
 		TouchController.Instance.showOrHideWall (false);
         CpsSdkControl.Instance.EventRequest(CpsKey.cps_8001, "1");
 
-        game_model.Game_type = 2;
+        game_model.Game_type = Constants.game_type_wujin;
 		MainUi.SetActive (false);
 		GameUi.SetActive (true);
 		Main_Box.SetActive (false);
@@ -104,7 +104,7 @@ public class GameUiView : MonoBehaviour {
 		down_time = 3;
 		GameData.Instance.LocalData.IsToMain = false;
 		GameData.Instance.LocalData.GuideIsOver = true;
-		GameModel.Instance.Game_status = 2;
+		GameModel.Instance.Game_status = Constants.game_status_draw;
 		// Endless mode always runs on level 1 and never shows the tutorial branch.
 		GameController.Instance.StartGame (1);
 
@@ -140,7 +140,7 @@ public class GameUiView : MonoBehaviour {
 		TouchController.Instance.showOrHideWall (true);
 		BuildControl.Instance.initGameMap (level);
 		WinTaskModel.Instance.saveTaskCount ("level1", true);
-		game_model.Game_type = 1;
+		game_model.Game_type = Constants.game_type_pass;
 
 		// Every 20th level is a boss level and plays the boss music, in step with the enemy fort
 		// rule in FortView.
@@ -156,7 +156,7 @@ public class GameUiView : MonoBehaviour {
 		Game_Box.SetActive (true);
 		mainCamera.SetActive (false);
 		gameCamera.SetActive (true);
-		GameModel.Instance.Game_status = 2;
+		GameModel.Instance.Game_status = Constants.game_status_draw;
 		GameUiModel.Instance.InitData ();
 		time_lab.text = "3";
 		down_time = 3;
@@ -167,7 +167,7 @@ public class GameUiView : MonoBehaviour {
 
 		// Levels 1 to 4 show a tutorial and do not start the countdown; GuideIsOver stays false
 		// until the tutorial moves the game on.
-		if (GameModel.Instance.Game_type == 1) {
+		if (GameModel.Instance.Game_type == Constants.game_type_pass) {
 			Debug.Log (LevelModel.Instance.Level);
 			if (LevelModel.Instance.Level == 1) {
 				GuideController.Instance.showGuide (2);
@@ -212,7 +212,7 @@ public class GameUiView : MonoBehaviour {
 		time_lab.text = "" + down_time;
 		if (down_time <= 0) {
 			time_box.SetActive (false);
-			GameModel.Instance.Game_status = 3;
+			GameModel.Instance.Game_status = Constants.game_status_atk;
 			GameData.Instance.LocalData.GameIsStart = true;
 			GameData.Instance.LocalData.IsThird = false;
 		} else {

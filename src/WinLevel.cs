@@ -74,7 +74,7 @@ public class LevelItem : MonoBehaviour
         PopupController.Instance.hideWindowByName("WinLevel");
         CancelInvoke("BeginGame");
         // Type 1 marks a normal level. WinPause uses it to choose the retry path.
-        GameModel.Instance.Game_type = 1;
+        GameModel.Instance.Game_type = Constants.game_type_pass;
         GameUiController.Instance.StartGame(level);
   
        
