@@ -14,9 +14,9 @@ public class EffectItem:MonoBehaviour
         // A stopAction of Callback is what makes Unity call OnParticleSystemStopped.
         main.stopAction = ParticleSystemStopAction.Callback; //粒子特效停止时会触发回调
     }
-    public void init(string name1) {
+    public void init(string objName) {
         // Must be set before the effect stops, or it is pooled under an empty name.
-        effectName = name1;
+        effectName = objName;
     }
 
     // 粒子停止时，自动调用这个方法

@@ -5,10 +5,10 @@ public class WinBossEffect : MonoBehaviour
 {
     public ParticleSystem particle;
     int index;
-    public void init(int index1)
+    public void init(int id)
     {
         Debug.Log("进入初始化");
-        index = index1;
+        index = id;
         // These ids keep their particle active at init; every other id starts with the particle
         // stopped and hidden.
         if(index == 5003||index == 4001||index ==4002|| index == 4003||index ==4004||index ==4005 || index == 5004)

@@ -111,7 +111,7 @@ public class WinBossView : BasePop
 
 
 
-    public void initMonsterBox(int index1 = 0) {
+    public void initMonsterBox(int boss_id = 0) {
 
         // Only id 4000 is shifted, by the level capped at 5, to choose its preview prefab. Level 7
         // loads preview 4005. Status, selection and icon still use the unshifted id.
@@ -122,14 +122,14 @@ public class WinBossView : BasePop
             monsterLv = 5;
         }
 
-        int index = index1 == 4000 ? (index1 + monsterLv) : index1;
+        int preview_id = boss_id == 4000 ? (boss_id + monsterLv) : boss_id;
 
         // Set before initStatus, because initGetBtn reads nowIndex for the unlock text.
-        nowIndex = index1;
+        nowIndex = boss_id;
 
-        initStatus(index1);
+        initStatus(boss_id);
 
-        initBossItem(index1);
+        initBossItem(boss_id);
 
      
 
@@ -141,9 +141,9 @@ public class WinBossView : BasePop
             mosterIcon.SetActive(true);
 
 
-            int index2 = WinBossModel.Instance.MonsterIcon[index1];
+            int icon_index = WinBossModel.Instance.MonsterIcon[boss_id];
 
-            mosterIcon.GetComponent<Image>().sprite = monsterIconArr[index2];
+            mosterIcon.GetComponent<Image>().sprite = monsterIconArr[icon_index];
 
             return;
         }
@@ -175,9 +175,9 @@ public class WinBossView : BasePop
 
         // Previews are cached by id in WinBossModel.Monster, so each prefab is instantiated once
         // and reused across openings.
-        if (WinBossModel.Instance.Monster.ContainsKey(index)) {
+        if (WinBossModel.Instance.Monster.ContainsKey(preview_id)) {
 
-               item  = WinBossModel.Instance.Monster[index];
+               item  = WinBossModel.Instance.Monster[preview_id];
 
                 item.SetActive(true);
            
@@ -186,23 +186,23 @@ public class WinBossView : BasePop
         {
            
             // Loads Resources/WinBossView/<id>. The prefab must carry a WinBossEffect.
-            GameObject obj = Instantiate(Resources.Load("WinBossView/" + index) as GameObject);
+            GameObject obj = Instantiate(Resources.Load("WinBossView/" + preview_id) as GameObject);
 
 
             obj.transform.SetParent(RenderCamera.transform, false);
             obj.SetActive(true);
 
 
-            Debug.Log("id " + index);
+            Debug.Log("id " + preview_id);
 
-            obj.GetComponent<WinBossEffect>().init(index);
+            obj.GetComponent<WinBossEffect>().init(preview_id);
 
-            WinBossModel.Instance.Monster.Add(index, obj);
+            WinBossModel.Instance.Monster.Add(preview_id, obj);
 
             // Position, scale and rotation come from the first camera child. Only id 5001
             // overrides the position.
             obj.transform.localPosition = RenderCamera.transform.GetChild(0).localPosition;
-            if (index == 5001)
+            if (preview_id == 5001)
             {
 
                 obj.transform.localPosition = new Vector3(0, 1, 6);
@@ -215,7 +215,7 @@ public class WinBossView : BasePop
 
 
         // Id 5003 never gets PlayAni, whether it is new or cached.
-        if (index1 != 5003)  {
+        if (boss_id != 5003)  {
 
 
             item.GetComponent<WinBossEffect>().PlayAni();
@@ -362,58 +362,58 @@ public class WinBossView : BasePop
     /// <summary>
     /// Claim events. Ids 4000–4005 send none.
     /// </summary>
-    public void GetCps(int cps1) {
+    public void GetCps(int boss_id) {
 
-        if (cps1 == 4000) {
+        if (boss_id == 4000) {
             
         }
-        else if (cps1 == 4001)
+        else if (boss_id == 4001)
         {
 
         }
-        else if (cps1 == 4002)
+        else if (boss_id == 4002)
         {
 
         }
-        else if (cps1 == 4003)
+        else if (boss_id == 4003)
         {
 
         }
-        else if (cps1 == 4004)
+        else if (boss_id == 4004)
         {
 
         }
-        else if (cps1 == 4005)
+        else if (boss_id == 4005)
         {
 
         }
-        else if (cps1 == 5001)
+        else if (boss_id == 5001)
         {
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5011, "1");
             
         }
-        else if (cps1 == 5002)
+        else if (boss_id == 5002)
         {
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5005, "1");
             
         }
-        else if (cps1 == 5003)
+        else if (boss_id == 5003)
         {
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5008, "1");
             
         }
-        else if (cps1 == 5004)
+        else if (boss_id == 5004)
         {
 
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5014, "1");
             
         }
-        else if (cps1 == 5005)
+        else if (boss_id == 5005)
         {
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5017, "1");
             
         }
-        else if (cps1 == 5006)
+        else if (boss_id == 5006)
         {
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5020, "1");
             
@@ -425,58 +425,58 @@ public class WinBossView : BasePop
     /// <summary>
     /// Deploying any of 4000–4005 reports the same event.
     /// </summary>
-    public void UseCps(int cps2)
+    public void UseCps(int boss_id)
     {
-        if (cps2 == 4000)
+        if (boss_id == 4000)
         {
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5002, "1");
         }
-        else if (cps2 == 4001)
+        else if (boss_id == 4001)
         {
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5002, "1");
         }
-        else if (cps2 == 4002)
+        else if (boss_id == 4002)
         {
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5002, "1");
         }
-        else if (cps2 == 4003)
+        else if (boss_id == 4003)
         {
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5002, "1");
         }
-        else if (cps2 == 4004)
+        else if (boss_id == 4004)
         {
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5002, "1");
         }
-        else if (cps2 == 4005)
+        else if (boss_id == 4005)
         {
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5002, "1");
         }
-        else if (cps2 == 5001)
+        else if (boss_id == 5001)
         {
 
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5010, "1");
         }
-        else if (cps2 == 5002)
+        else if (boss_id == 5002)
         {
 
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5004, "1");
         }
-        else if (cps2 == 5003)
+        else if (boss_id == 5003)
         {
 
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5007, "1");
         }
-        else if (cps2 == 5004)
+        else if (boss_id == 5004)
         {
 
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5013, "1");
         }
-        else if (cps2 == 5005)
+        else if (boss_id == 5005)
         {
 
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5016, "1");
         }
-        else if (cps2 == 5006)
+        else if (boss_id == 5006)
         {
 
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_5019, "1");
