@@ -136,7 +136,7 @@ public class BowmanItem : BaseSoldiers
 		{
 			// Sample t = 1/12 through 12/12. The start point is left out because the arrow is
 			// already there.
-			Vector3 point = Util.BezierMath2(begin_pos, p, end_pos, (float)i * 0.083333336f);
+			Vector3 point = Util.BezierMath2(begin_pos, p, end_pos, i * 0.083333336f);
 			points.Add(point);
 		}
 		this.Bezier_Move(points, bullet, time, 0);

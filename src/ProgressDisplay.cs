@@ -50,7 +50,7 @@ public class ProgressDisplay : MonoBehaviour
 			this.endLevel = (GameData.Instance.PlayerData.Level / 20 + 1) * 20;
 		}
 		// gap is the number of levels done in the band, from 0 to 20.
-		this.gap = (float)(20 - (this.endLevel - this.nowLevel));
+		this.gap = 20 - (this.endLevel - this.nowLevel);
 		this.posX = this.startPos + this.gap * this.distance;
 		this.posY = this.mainSlider.transform.localPosition.y;
 		this.posZ = this.mainSlider.transform.localPosition.z;
@@ -67,7 +67,7 @@ public class ProgressDisplay : MonoBehaviour
 			this.mainProg.transform.localPosition = new Vector3(this.posX, this.posY, this.posZ);
 			this.mainSlider.value = 0f;
 		}
-		else if ((float)(this.nowLevel % 20) / 20f == 0f)
+		else if ((this.nowLevel % 20) / 20f == 0f)
 		{
 			this.posX = this.startPos + 20f * this.distance;
 			this.mainProg.transform.localPosition = new Vector3(this.posX, this.posY, this.posZ);
@@ -75,7 +75,7 @@ public class ProgressDisplay : MonoBehaviour
 		}
 		else
 		{
-			this.mainSlider.value = (float)(this.nowLevel % 20) / 20f;
+			this.mainSlider.value = (this.nowLevel % 20) / 20f;
 			this.mainProg.transform.localPosition = new Vector3(this.posX, this.posY, this.posZ);
 		}
 	}
