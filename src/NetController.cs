@@ -360,7 +360,7 @@ public class NetController
                 {
                     JsonData json = JsonMapper.ToObject(res);
                     JsonData data = json["data"];
-                    WinTaskModel.Instance.winTaskData1.Data.Clear();
+                    WinTaskModel.Instance.winDayTaskData.Data.Clear();
                     for (int i = 0; i < data.Count; i++)
                     {
                         JsonData nDate = data[i];
@@ -382,7 +382,7 @@ public class NetController
                         item.RewardCount = rewardcount;
                         item.RewardType = rewardtype;
                         item.IsDayTask = true;
-                        WinTaskModel.Instance.winTaskData1.Data.Add(item);
+                        WinTaskModel.Instance.winDayTaskData.Data.Add(item);
                     }
                     //等回调完成再走场景加载
                     NetModel.Instance.Load.loadScene();
@@ -441,7 +441,7 @@ public class NetController
                 {
                     JsonData json = JsonMapper.ToObject(res);
                     JsonData data = json["data"];
-                    WinTaskModel.Instance.winTaskData2.Data.Clear();
+                    WinTaskModel.Instance.winDisposableTaskData.Data.Clear();
                     for (int i = 0; i < data.Count; i++)
                     {
                         JsonData nDate = data[i];
@@ -463,7 +463,7 @@ public class NetController
                         item.RewardCount = rewardcount;
                         item.RewardType = rewardtype;
                         item.IsDayTask = false;
-                        WinTaskModel.Instance.winTaskData2.Data.Add(item);
+                        WinTaskModel.Instance.winDisposableTaskData.Data.Add(item);
                     }
                     NetModel.Instance.Load.loadScene();
                 }

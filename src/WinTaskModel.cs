@@ -23,36 +23,36 @@ public class WinTaskModel
         set { _winTaskData = value; }
     }
 
-    private WinTaskData _winTaskData1 = new WinTaskData();
-    public WinTaskData winTaskData1
+    private WinTaskData _winDayTaskData = new WinTaskData();
+    public WinTaskData winDayTaskData
     {
-        get { return _winTaskData1; }
-        set { _winTaskData1 = value; }
+        get { return _winDayTaskData; }
+        set { _winDayTaskData = value; }
     }
 
-    private WinTaskData _winTaskData2 = new WinTaskData();
-    public WinTaskData winTaskData2
+    private WinTaskData _winDisposableTaskData = new WinTaskData();
+    public WinTaskData winDisposableTaskData
     {
-        get { return _winTaskData2; }
-        set { _winTaskData2 = value; }
+        get { return _winDisposableTaskData; }
+        set { _winDisposableTaskData = value; }
     }
 
 
     /// <summary>
-    /// Clears and then appends list 1 before list 2. The rows in WinTaskView follow this order by
-    /// index. The entries are the same objects as in the source lists.
+    /// Clears and then appends the day tasks before the one-time tasks. The rows in WinTaskView
+    /// follow this order by index. The entries are the same objects as in the source lists.
     /// </summary>
     public void OnSetUp()
     {
-        // 将winTaskData1和winTaskData2中的数据合并到winTaskData中
+        // 将winDayTaskData和winDisposableTaskData中的数据合并到winTaskData中
         Instance.winTaskData.Data.Clear();
-        for (int i = 0; i < winTaskData1.Data.Count; i++)
+        for (int i = 0; i < winDayTaskData.Data.Count; i++)
         {
-            winTaskData.Data.Add(winTaskData1.Data[i]);
+            winTaskData.Data.Add(winDayTaskData.Data[i]);
         }
-        for (int i = 0; i < winTaskData2.Data.Count; i++)
+        for (int i = 0; i < winDisposableTaskData.Data.Count; i++)
         {
-            winTaskData.Data.Add(winTaskData2.Data[i]);
+            winTaskData.Data.Add(winDisposableTaskData.Data[i]);
         }
     }
     #endregion

@@ -19,8 +19,8 @@ public class BootTests
         Assert.NotEmpty(WinSignModel.Instance.winSignData.Data);
         // Each task keeps the server's reward type and count: the first day task pays 200 coins (1),
         // the first one-time task one boss piece (2).
-        Assert.Equal((1, 200), WinTaskModel.Instance.winTaskData1.Data.Select(t => (t.RewardType, t.RewardCount)).First());
-        Assert.Equal((2, 1), WinTaskModel.Instance.winTaskData2.Data.Select(t => (t.RewardType, t.RewardCount)).First());
+        Assert.Equal((1, 200), WinTaskModel.Instance.winDayTaskData.Data.Select(t => (t.RewardType, t.RewardCount)).First());
+        Assert.Equal((2, 1), WinTaskModel.Instance.winDisposableTaskData.Data.Select(t => (t.RewardType, t.RewardCount)).First());
         Assert.False(string.IsNullOrEmpty(UnityEngine.PlayerPrefs.GetString("token")));
     }
 
