@@ -70,7 +70,7 @@ public class WinCommonResult:BasePop
         closeBtn.GetComponent<Button>().interactable = true;
         // This resets the coin multiplier to 1, since the popup instance can be reused after an
         // earlier 2x or 4x claim.
-        time = 1;
+        award_mul = 1;
 
         //道具生命
         if (GameData.Instance.LocalData.Is_support)
@@ -357,12 +357,12 @@ public class WinCommonResult:BasePop
 
         // The popup hides and the next level starts before coins are paid, using the current
         // multiplier.
-        MoneyController.Instance.ChangeCoin(rewardCount * time);
+        MoneyController.Instance.ChangeCoin(rewardCount * award_mul);
 
         CpsSdkControl.Instance.EventRequest(CpsKey.cps_9003, "1");
     }
 
-    int time = 1;
+    int award_mul = 1;
     public void OnGetBtnClick() {
         // While the coins of a claim fly the close button is off, and so is this one.
         if (!closeBtn.GetComponent<Button>().interactable)
@@ -373,7 +373,7 @@ public class WinCommonResult:BasePop
         // a boss level, where it pays 2x.
         if (state == 1)
         {
-            time = 4;
+            award_mul = 4;
             OnCloseBtnClick();
             WinTaskModel.Instance.saveAdTime();
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_9001, "1");
@@ -381,7 +381,7 @@ public class WinCommonResult:BasePop
         }
        
 
-        time = 2;
+        award_mul = 2;
         OnCloseBtnClick();
         CpsSdkControl.Instance.EventRequest(CpsKey.cps_9002, "1");
     }
@@ -402,11 +402,11 @@ public class WinCommonResult:BasePop
 
         }, MoneyModel.Instance.Main_coin_icon_pos);
         // Coins are credited immediately, without waiting for the fly animation to finish.
-        MoneyController.Instance.ChangeCoin(rewardCount * time);
+        MoneyController.Instance.ChangeCoin(rewardCount * award_mul);
 
         // A multiplier of 1 means the plain close path, and 4 means the ad path. A multiplier of 2
         // sends no per-level events here.
-        if(time == 1)
+        if(award_mul == 1)
         {
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_9004, "1");
 
@@ -423,7 +423,7 @@ public class WinCommonResult:BasePop
                 CpsSdkControl.Instance.EventRequest(CpsKey.cps_1029, "1");
             }
         }
-        else if(time == 4){
+        else if(award_mul == 4){
             if (LevelModel.Instance.Level == 1)
             {
                 CpsSdkControl.Instance.EventRequest(CpsKey.cps_1009, "1");
@@ -456,7 +456,7 @@ public class WinCommonResult:BasePop
         GameData.Instance.LocalData.IsToMain = true;
         PopupController.Instance.hideWindowByName("WinCommonResult");
 
-        MoneyController.Instance.ChangeCoin(rewardCount * time);
+        MoneyController.Instance.ChangeCoin(rewardCount * award_mul);
         GameUiController.Instance.BackHome();
 
         CpsSdkControl.Instance.EventRequest(CpsKey.cps_1035,"1");
@@ -553,7 +553,7 @@ public class WinCommonResult:BasePop
         if (isOver)
         {
             // A completed reward ad pays the 4x amount, the same as the state 1 get button.
-            time = 4;
+            award_mul = 4;
             OnCloseBtnClick();
             WinTaskModel.Instance.saveAdTime();
             CpsSdkControl.Instance.EventRequest(CpsKey.cps_9001, "1");
