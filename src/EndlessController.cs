@@ -136,9 +136,9 @@ public class EndlessController
         // Each top-level JSON key names a spawn group, and its array holds the x, y and z points
         // where that group spawns.
         IDictionary jsonDic = LitJson.JsonMapper.ToObject(endless_model.Total_wave_date[wave]);
-        foreach (string boxName in jsonDic.Keys)
+        foreach (string box_name in jsonDic.Keys)
         {
-            LitJson.JsonData json = (LitJson.JsonData)jsonDic[boxName];
+            LitJson.JsonData json = (LitJson.JsonData)jsonDic[box_name];
             List<Date> dataList = new List<Date>();
             for (int i = 0; i < json.Count; i++)
             {
@@ -152,7 +152,7 @@ public class EndlessController
                 da.z = float.Parse(z.ToString());
                 dataList.Add(da);
             }
-            endless_model.Wave_date.Add(boxName, dataList);
+            endless_model.Wave_date.Add(box_name, dataList);
         }
         // Endless waves are shifted 20 units along z compared with the positions in the file;
         // level maps use 0.
